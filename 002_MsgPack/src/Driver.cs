@@ -1005,7 +1005,7 @@ public class Driver : MonoBehaviour
         string url = "https://itunes.apple.com/WebObjects/MZStore.woa/wa/viewSoftware?id=" + appId;
         if (isAndroid())
         {
-            if (zenlanix_SystemConst.sdkType == sdkType.GOOGLE)
+            if (zenlanix_SystemConst.sdkType == SType.GOOGLE)
             {
                 url = "https://play.google.com/store/apps/details?id=com.example.game.google";
             }
@@ -1041,6 +1041,7 @@ public class Driver : MonoBehaviour
 
     public void ShowWarning(bool isactive)
     {
+        WidWarning.alpha = isactive ? 1 : 0;
     }
     //展示动画操作
     public void OpenMovie(string MovName)

@@ -66,6 +66,8 @@ public class Token
 
     public void Run()
     {
+        this.m_State = (byte)STOKENTATE.TS_RUN;
+        this.Dirty( true );
     }
 
     /// <summary>

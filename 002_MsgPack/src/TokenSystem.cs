@@ -52,11 +52,12 @@ public class TokenSystem
     }
 
     /// <summary>
-    /// Always returns false.
+    /// True for a running token, within its time, held by this owner.
     /// </summary>
     static public bool CheckAction( int iTokenID, int iOwner )
     {
-        return false;
+        Token token = TokenSystem.GetToken(iTokenID);
+        return token != null && token.IsRun() && token.CheckTimer() && token.CheckOwner( iOwner );
     }
 
     /// <summary>

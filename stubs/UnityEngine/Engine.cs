@@ -158,7 +158,7 @@ namespace UnityEngine
 
         internal static void Unregister(GameObject go)
         {
-            objects.Remove(go);
+            objects.RemoveAll(o => ReferenceEquals(o, go));
         }
 
         internal static void QueueDestroy(Object o)

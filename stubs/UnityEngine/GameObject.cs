@@ -139,8 +139,10 @@ namespace UnityEngine
                 return;
             Engine.Deactivate(this, true);
             base.DestroyNow();
+            // By reference: Equals treats every destroyed object as equal (null), so List.Remove could take the
+            // already destroyed Transform instead.
             if (!(this is Transform))
-                gameObject.components.Remove(this);
+                gameObject.components.RemoveAll(c => ReferenceEquals(c, this));
         }
     }
 

@@ -117,12 +117,19 @@ namespace MsgPack
             var asDic = o as System.Collections.IDictionary;
             if (asDic != null)
             {
+                writer.WriteMapHeader(asDic.Count);
                 foreach (System.Collections.DictionaryEntry entry in asDic)
                 {
                     this.Pack(writer, entry.Key);
                     this.Pack(writer, entry.Value);
                 }
 
+                return;
+            }
+
+            if (o is byte[])
+            {
+                writer.Write((byte[])o);
                 return;
             }
 
@@ -136,6 +143,7 @@ namespace MsgPack
                 {
                     var keyProperty = elementType.GetProperty("Key");
                     var valueProperty = elementType.GetProperty("Value");
+                    writer.WriteMapHeader(asArray.Length);
 
                     for (int i = 0; i < asArray.Length; i++)
                     {
@@ -146,6 +154,7 @@ namespace MsgPack
                 }
                 else
                 {
+                    writer.WriteArrayHeader(asArray.Length);
                     for (int i = 0; i < asArray.Length; i++)
                     {
                         this.Pack(writer, asArray.GetValue(i));
