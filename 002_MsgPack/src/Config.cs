@@ -59,7 +59,7 @@ public class Config
                 break;
             current_line = current_line.Trim();
             if (current_line.Length < 3)
-                break;
+                continue;
                      if (current_line.Substring(0,1)=="#"||current_line.Substring(0,1)==";")
             {
                 continue;

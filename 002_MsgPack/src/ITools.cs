@@ -45,7 +45,7 @@ public class ITools
 		//得到文件名称
 		string fileName = Path.GetFileNameWithoutExtension(filepath);
 		//得到所在路径
-		int pos = filepath.LastIndexOf(fileName);
+		int pos = filepath.LastIndexOf(fileName + Path.GetExtension(filepath));
 		string path = filepath.Substring(0, pos) + newName + Path.GetExtension(filepath);
 		return path;
 	}
