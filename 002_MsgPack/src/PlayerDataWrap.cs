@@ -89,7 +89,7 @@ public class PlayerDataWrap
             int num = LuaDLL.lua_gettop(L);
             if (num == 0)
             {
-                object obj = ToLua.CheckObject(L, 1);
+                object obj = Activator.CreateInstance(PlayerDataWrap.classType);
                 ToLua.PushObject(L, obj);
                 result = 1;
             }

@@ -9,7 +9,7 @@ public class Tank_ItemDataWrap {
 			// Counts the arguments Lua passed to Tank_ItemData.New.
 			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			if (count == 0) {
-				object o = LuaInterface.ToLua.CheckObject(L, 1);
+				object o = System.Activator.CreateInstance(classType);
 				LuaInterface.ToLua.PushObject(L, o);
 				return 1;
 			}

@@ -14,8 +14,7 @@ namespace LuaInterface
         {
             int top = Lua.FromIntPtr(L).GetTop();
             if (top != count)
-                throw LuaState.Fail(string.Format("wrong number of arguments to '{0}' ({1} expected, got {2})",
-                    LuaState.CurrentFunction ?? "?", count, top));
+                throw LuaState.Fail(string.Format("no overload for method takes '{0}' arguments", top));
         }
 
         // Nil, booleans, numbers (as double), strings and pushed objects; null for anything else.
@@ -71,10 +70,12 @@ namespace LuaInterface
             return obj is T ? (T)obj : default(T);
         }
 
+        // Like Lua's own: a number passes as its string form.
         public static string CheckString(IntPtr L, int index)
         {
             Lua lua = Lua.FromIntPtr(L);
-            if (lua.Type(index) != LuaType.String)
+            LuaType type = lua.Type(index);
+            if (type != LuaType.String && type != LuaType.Number)
                 throw LuaState.ArgError(lua, index, "string");
             return lua.ToString(index, false);
         }

@@ -58,7 +58,8 @@ public static class ScriptAssemblies
     {
         get
         {
-            if (loaded == null)
+            // By reference: a later world destroys the Driver's object, and a destroyed Object is == null.
+            if (ReferenceEquals(loaded, null))
             {
                 loadedWorld = new TestWorld();
                 Package(Path.Combine(Application.streamingAssetsPath, "AssetsResources"));
