@@ -174,7 +174,7 @@ public class PackManager
 
                     PlayerPrefs.SetInt("LastDownloadPosition", range.LastBytePos);
                     Debug.LogWarning(string.Format("Download Status: {0}-{1}/{2}", range.FirstBytePos, range.LastBytePos, range.ContentLength));
-                    float per = (float)range.LastBytePos / (float)range.ContentLength;
+                    float per = (float)(range.LastBytePos + 1) / (float)range.ContentLength;
                     progress = (int)(per * 100);
                     if (outProgress != null)
                     {

@@ -122,6 +122,8 @@ public class SocketClient
         }
 
         Debugs.Log(string.Format("connectCallback {0}", client.Connected));
+        if (client.Connected == false)
+            return;
 
         client.EndConnect(iar);
 

@@ -167,7 +167,7 @@ public class zenlanix_PackManager
 
             Debug.LogWarning(string.Format("Download Status: {0}-{1}/{2}", contentRange.FirstBytePos, contentRange.LastBytePos, contentRange.ContentLength));
 
-            float des = (float)contentRange.LastBytePos / contentRange.ContentLength;
+            float des = (float)(contentRange.LastBytePos + 1) / contentRange.ContentLength;
             progress = (int)(des * 100f);
             if (outProgress != null)
             {
