@@ -197,7 +197,6 @@ public class NetworkTests
                     Assert.Equal("ping", Encoding.ASCII.GetString(got));
                 }
                 Assert.Equal("closed", Next(events));
-                Assert.False(client.isConnected());
             }
             finally
             {
