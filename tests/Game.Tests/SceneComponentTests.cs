@@ -447,8 +447,13 @@ public class SceneComponentTests
                 Assert.Equal(new Vector3(p.x, p.z, -p.y), (l + r) * 0.5f);
             }
 
+            // The scene's RoadLine2 comes with a renderer whose shader is looked up again by name.
+            GameObject line2 = new GameObject("RoadLine2");
+            line2.transform.parent = path.transform;
+            line2.AddComponent<MeshRenderer>().sharedMaterial = new Material(new Shader("Unlit/Transparent"));
             path.SendPointToCurveMesh2(0);
             Engine.RunFrame(TestWorld.Frame);
+            Assert.Same(Shader.Find("Unlit/Transparent"), line2.GetComponent<Renderer>().sharedMaterial.shader);
             Transform line1 = path.transform.Find("RoadLine1");
             Mesh mesh1 = line1.GetComponent<MeshFilter>().mesh;
             Assert.Equal(6, mesh1.vertices.Length);
