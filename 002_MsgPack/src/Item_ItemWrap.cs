@@ -709,8 +709,8 @@ public class Item_ItemWrap
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
-			string text = LuaInterface.ToLua.CheckString(L, 2);
-			classType.GetField("LabelName").SetValue(obj, text);
+			UnityEngine.Object labelName = (UnityEngine.Object)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.Object));
+			classType.GetField("LabelName").SetValue(obj, labelName);
 			result = 0;
 		}
 		catch (System.Exception e)

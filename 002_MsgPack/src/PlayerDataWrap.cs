@@ -1691,7 +1691,7 @@ public class PlayerDataWrap
         {
             obj = ToLua.ToObject(L, 1);
             object obj2 = obj;
-            PlayerDataWrap.classType.GetField("ChiefID").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ChiefID").SetValue(obj2, ToLua.CheckNumberArray<int>(L, 2));
             result = 0;
         }
         catch (Exception e)

@@ -38,6 +38,7 @@ public class SlotCtrlWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int GetClassType(IntPtr L)
 	{
+		LuaInterface.ToLua.Push(L, SlotCtrlWrap.classType);
 		return 1;
 	}
 

@@ -36,7 +36,7 @@ public class Tank_ItemDataWrap {
 			// library is not caught at compile time and only shows up as an error when a script
 			// calls it.
 			object o = Driver.Instance.getItemReflect("getType",obj);
-			LuaInterface.ToLua.Push(L, 2);
+			LuaInterface.ToLua.Push(L, o);
 			// Returning 1 tells Lua that one value was left on the stack as the result.
 			return 1;
 		}

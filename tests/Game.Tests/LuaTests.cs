@@ -70,12 +70,16 @@ public class LuaTests
             local fresh = PlayerData.New()
             fresh.Level = 9
             fresh.roleCreatTime = 'today'
-            made = fresh.Level .. fresh.roleCreatTime");
+            made = fresh.Level .. fresh.roleCreatTime
+            p.ChiefID = { 4, 5 }
+            chief = p.ChiefID[1] .. ',' .. p.ChiefID[2]");
         Assert.Equal("100,Ann,3,7,9", lua["read"]);
         Assert.Equal(105, player.Gold);
         Assert.Equal("Bob", player.Name);
         Assert.Equal((short)2, player.DesignIndex);
         Assert.Equal("9today", lua["made"]);
+        Assert.Equal(new[] { 4, 5 }, player.ChiefID);
+        Assert.Equal("4,5", lua["chief"]);
     }
 
     [Fact]
@@ -85,10 +89,13 @@ public class LuaTests
         lua.DoString(@"local item = Tank_ItemData.New()
             item.ID, item.TypeID, item.Name, item.Icon, item.count = 11, 12, 13, 14, 15
             item.Quality, item.info, item.strDrop, item.Gold = 16, 17, 18, 19
-            item:getType()
+            local other = Tank_ItemData.New()
+            item.dataType, other.dataType = 2128, 2228
+            types = item:getType() .. ',' .. other:getType()
             got = table.concat({ item:getID(), item:getTypeID(), item:getName(), item:getIcon(), item:getCount(),
                 item:getStar(), item:getInfo(), item:getWayFrom(), item.Gold }, ',')");
         Assert.Equal("11,12,13,14,15,16,17,18,19", lua["got"]);
+        Assert.Equal("2128,2228", lua["types"]);
     }
 
     [Fact]
@@ -105,6 +112,8 @@ public class LuaTests
             lua["item"] = lua["item2"] = item;
             lua["slot"] = lua["slot2"] = slot;
             lua["tips"] = lua["tips2"] = tips;
+            UILabel label = new GameObject("Name").AddComponent<UILabel>();
+            lua["label"] = label;
             lua.DoString(@"inited = item:InitUIByLua(1, 2, 3, 1.5, true, false, false, true)
                 item.CurName = 'gun'
                 item.PressDepth = 4
@@ -113,7 +122,12 @@ public class LuaTests
                 tips:Init(2)
                 tips.TarPos = { x = 1, y = 2, z = 3 }
                 state, y = tips.CurState, tips.TarPos.y
-                same = item == item2 and slot == slot2 and tips == tips2 and item ~= slot");
+                same = item == item2 and slot == slot2 and tips == tips2 and item ~= slot
+                item.LabelName = label
+                labelSame = item.LabelName == label
+                slot.bNum = 4
+                num = 'x' .. slot.bNum .. ',' .. tips.TarPos.y
+                classType = tostring(SlotCtrl.GetClassType())");
             Assert.Equal("BeginMove(string left)", slot.LastCall);
             lua.DoString("slot:BeginMove(3.7)");
             Assert.Equal("BeginMove(int 3)", slot.LastCall);
@@ -127,6 +141,10 @@ public class LuaTests
             Assert.Equal(new Vector3(1, 2, 3), tips.TarPos);
             Assert.Equal(2.0, lua["y"]);
             Assert.Equal(true, lua["same"]);
+            Assert.Same(label, item.LabelName);
+            Assert.Equal(true, lua["labelSame"]);
+            Assert.Equal("x4,2", lua["num"]);
+            Assert.Equal("SlotCtrl", lua["classType"]);
         }
     }
 

@@ -80,9 +80,14 @@ namespace LuaInterface
             Lua.FromIntPtr(L).PushInteger(value);
         }
 
+        // Lua 5.4 shows a whole float as "4.0"; tolua's Lua shows "4", so a whole number goes in as an integer.
         public static void lua_pushnumber(IntPtr L, double value)
         {
-            Lua.FromIntPtr(L).PushNumber(value);
+            Lua lua = Lua.FromIntPtr(L);
+            if (value == Math.Floor(value) && Math.Abs(value) < 9e18)
+                lua.PushInteger((long)value);
+            else
+                lua.PushNumber(value);
         }
 
         public static void lua_pushstring(IntPtr L, string value)

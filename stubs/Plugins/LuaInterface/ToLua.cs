@@ -80,6 +80,22 @@ namespace LuaInterface
             return lua.ToString(index, false);
         }
 
+        // A table of numbers from 1, as T[].
+        public static T[] CheckNumberArray<T>(IntPtr L, int index)
+        {
+            Lua lua = Lua.FromIntPtr(L);
+            if (lua.Type(index) != LuaType.Table)
+                throw LuaState.ArgError(lua, index, typeof(T).Name + "[]");
+            T[] array = new T[lua.RawLen(index)];
+            for (int i = 0; i < array.Length; i++)
+            {
+                lua.RawGetInteger(index, i + 1);
+                array[i] = (T)Convert.ChangeType(LuaDLL.luaL_checknumber(L, -1), typeof(T));
+                lua.Pop(1);
+            }
+            return array;
+        }
+
         public static LuaFunction CheckLuaFunction(IntPtr L, int index)
         {
             Lua lua = Lua.FromIntPtr(L);
@@ -140,7 +156,7 @@ namespace LuaInterface
         static void SetField(Lua lua, string key, double value)
         {
             lua.PushString(key);
-            lua.PushNumber(value);
+            LuaDLL.lua_pushnumber(lua.Handle, value);
             lua.RawSet(-3);
         }
 
@@ -176,7 +192,7 @@ namespace LuaInterface
                     lua.PushInteger(Convert.ToInt64(obj));
                     break;
                 case float or double or decimal or ulong:
-                    lua.PushNumber(Convert.ToDouble(obj));
+                    LuaDLL.lua_pushnumber(L, Convert.ToDouble(obj));
                     break;
                 case Vector3 v:
                     Push(L, v);
