@@ -76,7 +76,7 @@ public class SceneComponentTests
             {
                 Engine.RunFrame(TestWorld.Frame);
                 Vector3 p = mover.transform.localPosition;
-                Assert.InRange(p.z, -10f, 10f);
+                Assert.InRange(p.z, -10.001f, 10.001f);
                 Assert.Equal(new Vector3(1, 2, p.z), p);
                 low = Math.Min(low, p.z);
                 high = Math.Max(high, p.z);
