@@ -195,6 +195,7 @@ public class ITools
 		if (!File.Exists(filefullPath))
 		{
 			Debug.Log("NO: " + filefullPath);
+			return;
 		}
 
 		using (FileStream toFs = new FileStream(savePath, FileMode.Create, FileAccess.Write))

@@ -82,6 +82,8 @@ public class GameCodeTests
         for (int i = 0; i < values.Length; i++)
             Assert.Equal(read[i], packer.Unpack(packer.Pack(values[i])));
         Assert.Equal(read, (object[])packer.Unpack(packer.Pack(values)));
+        Assert.Equal(new object[] { System.Text.Encoding.UTF8.GetBytes("tank é"), 1 },
+            (object[])packer.Unpack(packer.Pack(new object[] { "tank é", 1 })));
 
         byte[] raw = new byte[40];
         raw[39] = 9;

@@ -87,6 +87,8 @@ public class UtilityTests
             t.AddFileHead(world.Folder + "/x.bin", world.Folder + "/x.code", "c");
             byte[] cut = File.ReadAllBytes(world.Folder + "/x.code").Take(300).ToArray();
             Assert.Same(cut, t.ReMoveHead(cut, "c"));
+            t.AddFileHead(world.Folder + "/none.bin", world.Folder + "/none.code", "c");
+            Assert.False(File.Exists(world.Folder + "/none.code"));
             Assert.Equal("", t.LoadTxtFile(world.Folder + "/none.txt"));
             // The extension holds the file's name.
             Assert.Equal("lua/main.lua", t.ReNameFileName("lua/lua.lua", "main"));

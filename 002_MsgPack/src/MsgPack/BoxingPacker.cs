@@ -127,6 +127,12 @@ namespace MsgPack
                 return;
             }
 
+            if (o is string)
+            {
+                writer.Write((string)o);
+                return;
+            }
+
             if (o is byte[])
             {
                 writer.Write((byte[])o);

@@ -135,6 +135,11 @@ namespace MsgPack
             _strm.Write(x, 0, x.Length);
         }
 
+        public void Write(string x)
+        {
+            Write(System.Text.Encoding.UTF8.GetBytes(x));
+        }
+
         public void WriteArrayHeader(int count)
         {
             WriteHeader(TypePrefixes.FixArray, 15, TypePrefixes.Array16, TypePrefixes.Array32, (uint)count);
