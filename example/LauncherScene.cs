@@ -30,11 +30,13 @@ public class LauncherScene
         s.Root = root.AddComponent<UIRoot>();
         s.Panel = Add<UIPanel>(root, "Panel");
         s.WinBG = Add<UIWidget>(s.Panel.gameObject, "WinBG");
+        s.WinBG.alpha = 0;
         Child(s.WinBG.gameObject, "HuoxingG3");
         s.InfoLabel = Add<UILabel>(s.WinBG.gameObject, "LabelInfo");
         s.RetryButton = Add<UIButton>(s.WinBG.gameObject, "BTOK");
         s.RetryLabel = Add<UILabel>(s.RetryButton.gameObject, "Label");
         s.WinDownLoad = Add<UIWidget>(s.Panel.gameObject, "WinDownLoad");
+        s.WinDownLoad.alpha = 0;
         s.Slider = Add<UISlider>(s.WinDownLoad.gameObject, "Slider");
         s.ProgressLabel = Add<UILabel>(s.Slider.gameObject, "LabelPro");
         s.WinWarning = Add<UIWidget>(s.Panel.gameObject, "WinWarning");

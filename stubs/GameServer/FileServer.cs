@@ -149,6 +149,10 @@ namespace GameServer
                 return false;
 
             string[] parts = line.Split(' ');
+            // A proxied request names the whole address (absolute form); its path is the file's.
+            Uri absolute;
+            if (parts.Length == 3 && parts[1].StartsWith("http://") && Uri.TryCreate(parts[1], UriKind.Absolute, out absolute))
+                parts[1] = absolute.PathAndQuery;
             if (parts.Length != 3 || !parts[1].StartsWith("/") || !parts[2].StartsWith("HTTP/1."))
             {
                 await Answer(stream, 400, "Bad Request", null, false, false);

@@ -101,8 +101,14 @@ public class LauncherTests
         using (TestWorld world = new TestWorld(RuntimePlatform.IPhonePlayer))
         using (FileServer server = Serve(world, "1.0.0.0", "exa/"))
         {
-            Launch();
-            Assert.True(Run(() => TestWorld.Exists("GlobalObj")));
+            LauncherScene scene = Launch();
+            float window = 0;
+            Assert.True(Run(() =>
+            {
+                window = Math.Max(window, scene.WinDownLoad.alpha);
+                return TestWorld.Exists("GlobalObj");
+            }));
+            Assert.Equal(0, window);
             Assert.True(zenlanix_SystemConst.isUseExamine);
             Assert.Equal(1, server.RequestCount("exa/ui/a.png"));
             Assert.Equal(0, server.RequestCount("filelist.txt"));
