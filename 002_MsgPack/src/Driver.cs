@@ -270,11 +270,14 @@ public class Driver : MonoBehaviour
                                 PackManager.Instance.StopHttp();
                                 UIBG.SetInfo(infos);
                                 ShowReBT();
+                                isNoneSize = false;
                             }), gameQuit);
                             while (isNoneSize)
                             {
                                 yield return new WaitForEndOfFrame();
                             }
+                            // The retry button starts a new check; this one ends here.
+                            yield break;
                         }
                         if (GetNet() == NetState.Sim)//非wifi提示非wifi下载
                         {
@@ -678,11 +681,14 @@ public class Driver : MonoBehaviour
                 zenlanix_PackManager.Instance.StopHttp();
                 UIBG.SetInfo(infos);
                 ShowReBT();
+                isNoneSize = false;
             }), gameQuit);
             while (isNoneSize)
             {
                 yield return new WaitForEndOfFrame();
             }
+            // The retry button starts a new check; this update ends here.
+            yield break;
         }
         int MaxDownLoadTip = 5120;//需要提示的限制下载数
         NetState netState = GetNet();
@@ -865,6 +871,7 @@ public class Driver : MonoBehaviour
                     if (!IsMd5Match(localPath, resp.Data))
                     {
                         Debugs.LogError("Md5 mismatch: " + localPath);
+                        DownFileHttp(req.Uri.OriginalString, localPath);
                         break;
                     }
                     Debugs.Log("DownOK:" + localPath);
@@ -931,7 +938,8 @@ public class Driver : MonoBehaviour
             if (Time.realtimeSinceStartup - timeBegin >= timeOut)
             {
                 Debugs.LogError("Timed Out");
-                break;
+                request.Abort();
+                continue;
             }
             state=request.State;
             switch (state)
@@ -942,6 +950,7 @@ public class Driver : MonoBehaviour
                     {
                         statusDebug = "Md5 mismatch: " + savefullpath;
                         Debugs.LogError(statusDebug);
+                        state = HTTPRequestStates.Error;// retried like a failed request
                     }
                     else if (request.Response.IsSuccess)
                     {

@@ -63,7 +63,7 @@ public class HttpSocket
     {
         GC.Collect();
 
-        byte[] data=new byte[1024];
+        byte[] data=null;
             try
             {
                 data = _sClient.DownloadData(netpath);
@@ -79,14 +79,14 @@ public class HttpSocket
                 catch (Exception)
                 {
                 }
-                Dispose();
-                string s = UTF8Encoding.UTF8.GetString(data);
+                _sClient.Dispose();
+                string s = data == null ? null : UTF8Encoding.UTF8.GetString(data);
                 return s;
 
             }
 
 
-        Dispose();
+        _sClient.Dispose();
 
         string str = Encoding.UTF8.GetString(data);
 
@@ -121,6 +121,7 @@ public class HttpSocket
         catch (Exception e)
         {
             Debug.Log(e);
+            throw;
         }
 
     }
@@ -155,7 +156,7 @@ public class HttpSocket
         //回调 
         string user_state = e.UserState.ToString();
        
-        if (overDown != null)
+        if (overDown != null && e.Error == null && !e.Cancelled)
         {
             overDown();
         }

@@ -89,6 +89,11 @@ public class PackManager
             else if (resp.StatusCode == 416) // it's not a valid range, the whole file is loaded.
             {
                 Debug.LogError("Requested range not satisfiable");
+                PlayerPrefs.SetInt("LastDownloadPosition", 0);
+                if (failback != null)
+                {
+                    failback();
+                }
             }
             else if (resp.StatusCode == 200) // 200, not partial content
             {
@@ -101,6 +106,10 @@ public class PackManager
                     ifRanges = header[0];
 
                     HeadCallback(req, resp);
+                }
+                else if (failback != null)
+                {
+                    failback();
                 }
             }
             else if (resp.HasHeaderWithValue("accept-ranges", "none"))
@@ -151,11 +160,19 @@ public class PackManager
             {
                 //can be null if the server too old
                 Debug.LogError("No 'Content-Range' header returned from the server!");
+                if (failback != null)
+                {
+                    failback();
+                }
             }
             // or it's a broken Content-Range header
             else if (!range.IsValid)
             {
                 Debug.LogError("No valid 'Content-Range' header returned from the server!");
+                if (failback != null)
+                {
+                    failback();
+                }
             }
             else
             {
@@ -210,6 +227,10 @@ public class PackManager
                     {
                         lp++;
                     }
+                    else if (File.Exists(zenlanix_SystemConst.ResourceFolder + request.Tag))
+                    {
+                        File.Delete(zenlanix_SystemConst.ResourceFolder + request.Tag);
+                    }
                 }
 
                 downloadRequest.Tag = request.Tag;
@@ -251,6 +272,7 @@ public class PackManager
         else
         {
             HTTPRequest nreq = new HTTPRequest(request.Uri, HTTPMethods.Get, true, DownloadCallback);
+            downloadRequest = nreq;
             nreq.Tag = request.Tag;
             string fullPath = zenlanix_SystemConst.ResourceFolder + request.Tag;
             int lp = PlayerPrefs.GetInt("LastDownloadPosition", 0);

@@ -57,7 +57,7 @@ public class SocketClient
 
     /// <summary>
     /// conback replaces any earlier connect listener, so only the latest caller learns the result.
-    /// Exceptions here are logged and swallowed, so a failed setup never reaches conback.
+    /// Exceptions here are logged and reach conback as a failed connect.
     /// </summary>
     public void Connect(string ip, int port, ConnectEvent conback)
     {
@@ -85,13 +85,15 @@ public class SocketClient
                 }
             }
             Debugs.Log("\n serverIp:" + serverIp + " port:" + port + " ipType:" + ipType);
+            if (clientSocket != null)
+                clientSocket.Close();
             clientSocket = new Socket(ipType, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint ipend_point = new IPEndPoint(IPAddress.Parse(serverIp), port);
             IAsyncResult r = clientSocket.BeginConnect(ipend_point, new AsyncCallback(connectCallback), clientSocket);
         }
-        catch (SocketException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); }
-        catch (ObjectDisposedException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); }
-        catch (Exception ex) { Debugs.Log("socket error:" + ex.Message.ToString()); }
+        catch (SocketException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
+        catch (ObjectDisposedException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
+        catch (Exception ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
     }//end of method Connect
 
     public bool isExists(string str)
@@ -183,6 +185,11 @@ public class SocketClient
         catch (SocketException uu)
         {
             Debugs.LogError("OnDataReceived SocketException: " + uu.Message);
+            // A reset of this socket is a disconnect; a socket already closed or replaced is not.
+            if (((SocketPacket)asyn.AsyncState).thisSocket == clientSocket)
+            {
+                Close();
+            }
         }
         catch (Exception uu)
         {
@@ -222,6 +229,10 @@ public class SocketClient
             {
                 Close();
                 Debugs.LogError("SendBuff Time Out !");
+            }
+            else if (((Socket)sendResult.AsyncState).EndSend(sendResult) < length)
+            {
+                Debugs.LogError("SendBuff partial send");
             }
         }
         catch (Exception se)

@@ -81,6 +81,11 @@ public class zenlanix_PackManager
             else if (response.StatusCode == 416) // Requested range not satisfiable
             {
                 Debug.LogError("Requested range not satisfiable");
+                PlayerPrefs.SetInt("LastDownloadPosition", 0);
+                if (failback != null)
+                {
+                    failback();
+                }
             }
             else if (response.StatusCode == 200) // server sent the whole content, not partial content
             {
@@ -93,6 +98,10 @@ public class zenlanix_PackManager
                     ifRanges = etags[0];
 
                     HeadCallback(request1, response);
+                }
+                else if (failback != null)
+                {
+                    failback();
                 }
             }
             else if (response.HasHeaderWithValue("accept-ranges", "none"))
@@ -141,11 +150,19 @@ public class zenlanix_PackManager
         if (contentRange == null)
         {
             Debug.LogError("No 'Content-Range' header returned from the server!");
+            if (failback != null)
+            {
+                failback();
+            }
             return;
         }
         else if (!contentRange.IsValid)
         {
             Debug.LogError("No valid 'Content-Range' header returned from the server!");
+            if (failback != null)
+            {
+                failback();
+            }
             return;
         }
 
@@ -202,6 +219,10 @@ public class zenlanix_PackManager
             if (bytePos>0)
             {
                 bytePos = bytePos + 1;
+            }
+            else if (File.Exists(zenlanix_SystemConst.ResourceFolder + request.Tag))
+            {
+                File.Delete(zenlanix_SystemConst.ResourceFolder + request.Tag);
             }
         }
         downloadRequest.Tag = request.Tag;

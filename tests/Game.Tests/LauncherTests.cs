@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using GameServer;
@@ -66,17 +68,25 @@ public class LauncherTests
             Write(server.Folder + "/databin/bin.pack", "new");
             Write(server.Folder + "/bad.txt", "evil");
             LauncherScene scene = Launch();
+            string folder = zenlanix_SystemConst.ResourceFolder;
             float window = 0;
+            string keptBad = null;
             Assert.True(Run(() =>
             {
                 window = Math.Max(window, scene.WinDownLoad.alpha);
+                // A mismatch is not saved but fetched again, until the server's file is right.
+                if (keptBad == null && server.RequestCount("bad.txt") >= 2)
+                {
+                    keptBad = File.Exists(folder + "bad.txt") ? File.ReadAllText(folder + "bad.txt") : string.Empty;
+                    Write(server.Folder + "/bad.txt", "good");
+                }
                 return TestWorld.Exists("GlobalObj");
             }));
 
-            string folder = zenlanix_SystemConst.ResourceFolder;
             Assert.Equal("new", File.ReadAllText(folder + "databin/bin.pack"));
             Assert.Equal("png", File.ReadAllText(folder + "ui/a.png"));
-            Assert.False(File.Exists(folder + "bad.txt"));
+            Assert.Equal(string.Empty, keptBad);
+            Assert.Equal("good", File.ReadAllText(folder + "bad.txt"));
             Assert.Equal(0, server.RequestCount("lua/lua.pack"));
             Assert.Equal(filelist, File.ReadAllText(folder + "filelist.txt"));
             Assert.Equal(File.ReadAllText(server.Folder + "/activelist.txt"), File.ReadAllText(folder + "activelist.txt"));
@@ -136,6 +146,34 @@ public class LauncherTests
     }
 
     [Fact]
+    public void LowStorageEndsTheUpdateAndRetryChecksAgain()
+    {
+        using (TestWorld world = new TestWorld(RuntimePlatform.IPhonePlayer))
+        using (FileServer server = Serve(world, "1.0.0.1", string.Empty))
+        {
+            LauncherScene scene = Launch();
+            zenlanix_SystemConst.AvailableSize = 0;
+            Assert.True(Run(() => scene.PanelOK.alpha == 1));
+            Assert.Equal(Driver.Instance.GetLangF(9), scene.OKText.text);
+            EventDelegate.Execute(scene.OKButton.onClick);
+            Assert.True(Run(() => scene.RetryButton.gameObject.activeSelf));
+            TestWorld.RunFrames(2);
+            Assert.Equal(0, Running("UpdateSource"));
+            EventDelegate.Execute(scene.RetryButton.onClick);
+            Assert.True(Run(() => TestWorld.Exists("GlobalObj")));
+            Assert.Equal(1, server.RequestCount("ui/a.png"));
+        }
+    }
+
+    // The coroutines of the engine stand-in still running the given method.
+    static int Running(string method)
+    {
+        IList live = (IList)typeof(Engine).GetField("coroutines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        FieldInfo routine = typeof(Coroutine).GetField("routine", BindingFlags.NonPublic | BindingFlags.Instance);
+        return live.Cast<object>().Count(co => routine.GetValue(co).GetType().Name.Contains(method));
+    }
+
+    [Fact]
     public void RepairDownloadsAgainTheFilesWhoseMd5DiffersFromTheServerList()
     {
         using (TestWorld world = new TestWorld())
@@ -152,12 +190,22 @@ public class LauncherTests
             Write(folder + "b.txt", "same");
             Write(folder + "c.txt", "stale");
             bool done = false;
+            string keptC = null;
             Driver.Instance.StartCoroutine(Driver.Instance.yieldFixSource(() => done = true));
-            Assert.True(Run(() => done));
+            Assert.True(Run(() =>
+            {
+                if (keptC == null && server.RequestCount("c.txt") >= 2)
+                {
+                    keptC = File.ReadAllText(folder + "c.txt");
+                    Write(server.Folder + "/c.txt", "fresh");
+                }
+                return done;
+            }));
 
             Assert.Equal("fresh", File.ReadAllText(folder + "a.txt"));
             Assert.Equal(0, server.RequestCount("b.txt"));
-            Assert.Equal("stale", File.ReadAllText(folder + "c.txt"));
+            Assert.Equal("stale", keptC);
+            Assert.Equal("fresh", File.ReadAllText(folder + "c.txt"));
             Assert.Empty(Engine.Exceptions);
         }
     }

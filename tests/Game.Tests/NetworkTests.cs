@@ -64,6 +64,8 @@ public class NetworkTests
         using (FileServer server = Serve(world))
         {
             byte[] pack = MakePack(world, "pack/pack.pack");
+            Directory.CreateDirectory(zenlanix_SystemConst.ResourceFolder + "pack");
+            File.WriteAllText(zenlanix_SystemConst.ResourceFolder + "pack/pack.pack", "an older pack");
             List<int> progress = new List<int>();
             int done = 0;
             bool failed = false;
@@ -97,8 +99,10 @@ public class NetworkTests
         {
             byte[] pack = MakePack(world, "Pack/Pack1.pack");
             File.Copy(Path.Combine(world.Folder, "www", "Pack", "Pack1.pack"), Path.Combine(world.Folder, "www", "Pack", "Pack2.pack"));
+            Directory.CreateDirectory(zenlanix_SystemConst.ResourceFolder + "Pack");
             foreach (string name in new[] { "Pack/Pack1.pack", "Pack/Pack2.pack" })
             {
+                File.WriteAllText(zenlanix_SystemConst.ResourceFolder + name, "an older pack");
                 int done = 0;
                 int last = 0;
                 zenlanix_PackManager.Instance.DownPack(name, p => last = p, () => done++, null);
@@ -146,7 +150,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void UnreachableServerCallsTheFailCallback()
+    public void UnreachableServerMissingPackOrStalePositionCallsTheFailCallback()
     {
         foreach (DownPack downPack in new DownPack[] { PackManager.Instance.DownPack, zenlanix_PackManager.Instance.DownPack })
         {
@@ -158,6 +162,22 @@ public class NetworkTests
                 downPack("Pack/Pack1.pack", null, () => done = true, () => failed = true);
                 Assert.True(TestWorld.RunUntil(() => failed));
                 Assert.False(done);
+            }
+            using (TestWorld world = new TestWorld())
+            using (FileServer server = Serve(world))
+            {
+                Directory.CreateDirectory(Path.Combine(server.Folder, "Pack"));
+                File.WriteAllText(Path.Combine(server.Folder, "Pack", "Pack1.pack"), "a changed, smaller pack");
+                bool failed = false;
+                downPack("Pack/Pack2.pack", null, null, () => failed = true);
+                Assert.True(TestWorld.RunUntil(() => failed));
+
+                // The pack shrank below the saved position: the position starts again from 0.
+                failed = false;
+                PlayerPrefs.SetInt("LastDownloadPosition", 100);
+                downPack("Pack/Pack1.pack", null, null, () => failed = true);
+                Assert.True(TestWorld.RunUntil(() => failed));
+                Assert.Equal(0, PlayerPrefs.GetInt("LastDownloadPosition", -1));
             }
         }
     }
@@ -206,7 +226,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void SocketClientReportsARefusedConnection()
+    public void SocketClientReportsFailedConnectsResetsAndReplacesItsSocket()
     {
         SocketClient client = new SocketClient();
         BlockingCollection<object> events = new BlockingCollection<object>();
@@ -215,6 +235,44 @@ public class NetworkTests
         // An exception thrown on the callback thread after the listener would end the test process.
         Thread.Sleep(100);
         client.Close();
+        client.Connect("999.1.1.1", FreePort(), ok => events.Add(ok));
+        Assert.Equal(false, Next(events));
+
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        try
+        {
+            client.setRecvListener((bytes, length) => events.Add(Encoding.ASCII.GetString(bytes, 0, length)));
+            client.setDisconnectListener(() => events.Add("closed"));
+            client.Connect("127.0.0.1", port, ok => events.Add(ok));
+            using (TcpClient peer = listener.AcceptTcpClient())
+            {
+                Assert.Equal(true, Next(events));
+                peer.Client.Close(0); // a reset, not an orderly end
+                Assert.Equal("closed", Next(events));
+            }
+
+            // Connecting again closes the socket it had, and only the new one counts.
+            client.Connect("127.0.0.1", port, ok => events.Add(ok));
+            using (TcpClient first = listener.AcceptTcpClient())
+            {
+                Assert.Equal(true, Next(events));
+                client.Connect("127.0.0.1", port, ok => events.Add(ok));
+                using (TcpClient second = listener.AcceptTcpClient())
+                {
+                    Assert.Equal(true, Next(events));
+                    // The old peer sees its connection end (the client sends nothing it could read instead).
+                    Assert.True(first.Client.Poll(5000000, SelectMode.SelectRead));
+                    second.GetStream().Write(Encoding.ASCII.GetBytes("hi"));
+                    Assert.Equal("hi", Next(events));
+                }
+            }
+        }
+        finally
+        {
+            listener.Stop();
+        }
     }
 
     [Fact]
@@ -231,6 +289,35 @@ public class NetworkTests
             HttpSocket.Instance.DownLoadFile(server.BaseUrl + "notice.txt", local, over.Set);
             Assert.True(over.Wait(5000));
             Assert.Equal("Hello, tanks", File.ReadAllText(local));
+
+            // Failures are not reported as a result or a finished download.
+            Assert.Null(HttpSocket.Instance.DownloadString(server.BaseUrl + "none.txt"));
+            over.Reset();
+            HttpSocket.Instance.DownLoadFile(server.BaseUrl + "none.txt", world.Folder + "/down/none.txt", over.Set);
+            Assert.False(over.Wait(1000));
+            Assert.Throws<UriFormatException>(() => HttpSocket.Instance.DownLoadFile("no address", local, over.Set));
+
+            // A text download does not stop a file download under way.
+            TcpListener slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start();
+            try
+            {
+                over.Reset();
+                HttpSocket.Instance.DownLoadFile("http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "/slow.txt", local, over.Set);
+                using (TcpClient peer = slow.AcceptTcpClient())
+                {
+                    NetworkStream stream = peer.GetStream();
+                    stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 4\r\nConnection: close\r\n\r\nab"));
+                    Assert.Equal("Hello, tanks", HttpSocket.Instance.DownloadString(server.BaseUrl + "notice.txt"));
+                    stream.Write(Encoding.ASCII.GetBytes("cd"));
+                    Assert.True(over.Wait(5000));
+                }
+                Assert.Equal("abcd", File.ReadAllText(local));
+            }
+            finally
+            {
+                slow.Stop();
+            }
         }
     }
 }
