@@ -96,6 +96,6 @@ public class Config
 
     private string[] splitNode(string line)
     {
-        return line.Split(new char[] { ':', '=' });
+        return line.Split(new char[] { ':', '=' }, 2);
     }
 }

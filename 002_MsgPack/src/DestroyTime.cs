@@ -20,8 +20,8 @@ public static class ExFunc
         }
         else
         {
-            // The timer sits on the target itself, so it goes when the target is destroyed.
-            DestroyTime mDestryTime = obj.AddComponent<DestroyTime>();
+            // The timer sits on a helper object of its own, so it runs while the target is inactive.
+            DestroyTime mDestryTime = new GameObject("DestroyObj").AddComponent<DestroyTime>();
             mDestryTime.AddNewTime(obj, timeGap);
             dicTime.Add(obj, mDestryTime);
         }
@@ -95,6 +95,7 @@ public class DestroyTime : MonoBehaviour
         {
             Destroy(gobj);
         }
+        Destroy(gameObject);
     }
 }
 

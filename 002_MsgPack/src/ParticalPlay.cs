@@ -6,7 +6,7 @@ public class ParticalPlay : MonoBehaviour
  
 	void Start ()
 	{
-        if (_particleSystem == null)
+        if (_particleSystem == null || _particleSystem.Length == 0)
         {
             _particleSystem = gameObject.GetComponentsInChildren<ParticleSystem>();
         }
@@ -23,7 +23,7 @@ public class ParticalPlay : MonoBehaviour
         {
             foreach (ParticleSystem sys in _particleSystem)
             {
-                sys.Simulate(Time.unscaledDeltaTime, true,false);
+                sys.Simulate(Time.unscaledDeltaTime, false,false);
             }
         }
         else

@@ -177,7 +177,8 @@ public class PathCtrl : MonoBehaviour {
 			roadLine2.localEulerAngles = new Vector3 (90, 0, 0);
 		}
 		roadLine2.gameObject.SetActive(false);
-		StartCoroutine (yieldSetShader (roadLine2.gameObject));
+		if (roadLine2.GetComponent<Renderer> () != null)
+			StartCoroutine (yieldSetShader (roadLine2.gameObject));
 		// This loop runs only with j 0, so RoadLine2 stays inactive and gets no mesh.
 		for(int j=0;j<1;j++)
 		{

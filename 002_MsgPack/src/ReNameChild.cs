@@ -25,7 +25,7 @@ public class ReNameChild : MonoBehaviour {
 					nums += "0";
 				}
 				int lindex = i;
-				if(isNameTank)
+				if(isNameTank && i < indexs.Length)
 				{
 					lindex = indexs[i];
 				}

@@ -20,9 +20,12 @@ public class ReNameFolder : MonoBehaviour
     private void SetReName()
     {
 		string folderPath = "Assets/_Game/Source/UI/RankIcon/";
+		if (!Directory.Exists(folderPath))
+			return;
 		string[] mfs = Directory.GetFiles(folderPath);
 		Debug.Log(mfs.Length);
-		Debug.Log(mfs[0]);
+		if (mfs.Length > 0)
+			Debug.Log(mfs[0]);
 		int size = 0;
 		for (int i = 0; i < mfs.Length; i++)
         {

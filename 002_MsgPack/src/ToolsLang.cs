@@ -13,7 +13,8 @@ public class Packer {
     {
         get
         {
-            _instance = new Packer();
+            if (_instance == null)
+                _instance = new Packer();
 
             return _instance;
         }
@@ -35,15 +36,20 @@ public class Packer {
                         hd.length = fsResource.Length;
                         int test = filenames[i].IndexOf("AssetsResources");
                         // The "AssetsResources" marker is 15 characters, so the offset of 16 also
-                        // drops one separator after it. This runs before the test < 0 check; with
-                        // no match, test + 16 is 15 and the path loses its first 15 characters.
-                        String fileName = filenames[i].Substring(test + 16, filenames[i].Length - test - 16);
+                        // drops one separator after it. A path with neither marker is kept whole.
+                        String fileName = test < 0 ? filenames[i] : filenames[i].Substring(test + 16, filenames[i].Length - test - 16);
                         if (test < 0)
                         {
                             // "_ReMobile" is 9 characters, so the offset of 10 also skips the
                             // separator after it.
                             test = filenames[i].IndexOf("_ReMobile");
-                            fileName = filenames[i].Substring(test + 10, filenames[i].Length - test - 10);
+                            if (test >= 0)
+                                fileName = filenames[i].Substring(test + 10, filenames[i].Length - test - 10);
+                        }
+                        if (System.Text.Encoding.Unicode.GetByteCount(fileName) > 256)
+                        {
+                            Debug.Log("NO: " + filenames[i]);
+                            continue;
                         }
                         hd.filename = fileName;
                         hd.WriteTo(fsPack);
@@ -73,7 +79,10 @@ public class Packer {
             while (hd.ReadFrom(fsPack))
             {
                 byte[] buffer = new byte[hd.length];
-                fsPack.Read(buffer, 0, buffer.Length);
+                if (fsPack.Read(buffer, 0, buffer.Length) != buffer.Length)
+                {
+                    throw new EndOfStreamException(hd.filename);
+                }
                 string temp = zenlanix_SystemConst.ResourceFolder + hd.filename;
                 // The stored name comes from the archive, so a resolved path outside the resource
                 // folder is skipped instead of written.
@@ -114,8 +123,8 @@ public class Packer {
         public void WriteTo(Stream fs)
         {
             byte[] tmpLength = BitConverter.GetBytes(length);
-            // The name field is always 256 bytes; as UTF-16 that holds 128 characters, and a
-            // longer name makes CopyTo throw.
+            // The name field is always 256 bytes; as UTF-16 that holds 128 characters, and Pack
+            // skips a longer name.
             byte[] tmpFilename = new byte[256];
             byte[] tmp = System.Text.Encoding.Unicode.GetBytes(filename);
             tmp.CopyTo(tmpFilename, 0);

@@ -98,6 +98,11 @@ public class Util_Lua
         return Driver.Instance.getUtilReflect("GetPlayerBPayFirst", null);
     }
 
+    public static object GetPlayerIsPayFirst()
+    {
+        return Driver.Instance.getUtilReflect("GetPlayerIsPayFirst", null);
+    }
+
     public static void RegisterMessageID(int nID)
     {
         Driver.Instance.setUtilReflect("RegisterMessageID", new object[] { nID });

@@ -185,15 +185,22 @@ public class Util_LuaWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int ShareByLua(IntPtr L)
 	{
-		// This wrapper has no try block of its own, so an exception thrown here is not converted
-		// by toluaL_exception as in the other wrappers.
-		ToLua.CheckArgsCount(L, 4);
-		int type = (int)LuaDLL.luaL_checknumber(L, 1);
-		string luaTxt = ToLua.CheckString(L, 2);
-		string jpeg = ToLua.CheckString(L, 3);
-		string text = ToLua.CheckString(L, 4);
-		Util_Lua.ShareByLua(type, luaTxt, jpeg, text);
-		return 1;
+		int result;
+		try
+		{
+			ToLua.CheckArgsCount(L, 4);
+			int type = (int)LuaDLL.luaL_checknumber(L, 1);
+			string luaTxt = ToLua.CheckString(L, 2);
+			string jpeg = ToLua.CheckString(L, 3);
+			string text = ToLua.CheckString(L, 4);
+			Util_Lua.ShareByLua(type, luaTxt, jpeg, text);
+			result = 0;
+		}
+		catch (Exception ex)
+		{
+			result = LuaDLL.toluaL_exception(L, ex, null, null);
+		}
+		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -393,7 +400,7 @@ public class Util_LuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 0);
-			object playerBPayFirst = Util_Lua.GetPlayerBPayFirst();
+			object playerBPayFirst = Util_Lua.GetPlayerIsPayFirst();
 			ToLua.Push(L, playerBPayFirst);
 			result = 1;
 		}

@@ -326,7 +326,8 @@ public class VersionManagerInfo
                 }
             }
         }
-        return ids;
+        // No entry for this channel: the version stays the default.
+        return "0.0.0.0";
     }
     private string GetCurTDID(string tds)
     {

@@ -90,6 +90,11 @@ public class UtilReflect
         return Record("GetPlayerBPayFirst");
     }
 
+    public object GetPlayerIsPayFirst()
+    {
+        return Record("GetPlayerIsPayFirst");
+    }
+
     public void RegisterMessageID(int nID)
     {
         Record("RegisterMessageID", nID);

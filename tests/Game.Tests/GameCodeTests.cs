@@ -33,6 +33,7 @@ public class GameCodeTests
         Assert.Equal(new[] { 1, 2, 3 },
             new[] { zenlanix_SystemConst.JumpStep1, zenlanix_SystemConst.JumpStep2, zenlanix_SystemConst.JumpStep3 });
         Assert.False(info.IsDefault());
+        Assert.True(new VersionManagerInfo("<Version><id>1,2.0.0.0;2,3.0.0.0</id></Version>", true).IsDefault());
     }
 
     [Fact]
@@ -104,6 +105,7 @@ public class GameCodeTests
             packer.Pack(new Dictionary<int, int> { { 1, 2 } }), new byte[] { 0xc1, 0 } };
         foreach (byte[] data in whole)
             Assert.Throws<FormatException>(() => packer.Unpack(data, 0, data.Length - 1));
+        Assert.Throws<NotSupportedException>(() => packer.Pack(new object[] { 1, DateTime.Now }));
     }
 
     class Record

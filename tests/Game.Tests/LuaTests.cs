@@ -47,9 +47,13 @@ public class LuaTests
             Util.RequestDataByLua(1, 2, 3, 4, 5)
             Util.RequestDataByLua(1, 2, 3, 4, 5, 6)
             local ok, err = pcall(Util.RequestDataByLua, 1, 2, 3)
-            assert(not ok and err == 'invalid arguments to method: Util_Lua.RequestDataByLua', err)");
+            assert(not ok and err == 'invalid arguments to method: Util_Lua.RequestDataByLua', err)
+            assert(select('#', Util.ShareByLua(1, 'a', 'b', 'c')) == 0)
+            payFirst = Util.GetPlayerIsPayFirst()");
         Assert.Equal(new[] { "ShowTipsByLua(hello)", "RequestDataByLua(1,2,3,4,207,0)",
-            "RequestDataByLua(1,2,3,4,5,0)", "RequestDataByLua(1,2,3,4,5,6)" }, calls);
+            "RequestDataByLua(1,2,3,4,5,0)", "RequestDataByLua(1,2,3,4,5,6)", "ShareByLua(1,a,b,c)",
+            "GetPlayerIsPayFirst()" }, calls);
+        Assert.Equal("GetPlayerIsPayFirst()", Lua(driver)["payFirst"]);
     }
 
     [Fact]

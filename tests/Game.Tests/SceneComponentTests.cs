@@ -202,6 +202,15 @@ public class SceneComponentTests
             TestWorld.RunFrames(10);
             Assert.Equal(0.5f, a.time, 4);
             Assert.Equal(0.5f, b.time, 4);
+
+            // As the inspector leaves it: an empty list, and a system nested in another.
+            GameObject fx2 = new GameObject("FX2");
+            GameObject outer = Child(fx2, "Outer");
+            ParticleSystem inner = Child(outer, "Inner").AddComponent<ParticleSystem>();
+            outer.AddComponent<ParticleSystem>();
+            fx2.AddComponent<ParticalPlay>()._particleSystem = new ParticleSystem[0];
+            TestWorld.RunFrames(10);
+            Assert.Equal(0.5f, inner.time, 4);
         }
     }
 
@@ -311,7 +320,7 @@ public class SceneComponentTests
         using (new TestWorld())
         {
             GameObject root = new GameObject("Root");
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < 10; i++)
                 Child(root, "x");
             ReNameChild tool = root.AddComponent<ReNameChild>();
             tool.names = "Pos";
@@ -324,6 +333,7 @@ public class SceneComponentTests
             Engine.RunFrame(TestWorld.Frame);
             string[] names = Enumerable.Range(0, 9).Select(i => root.transform.GetChild(i).name).ToArray();
             Assert.Equal(new[] { "Pos06", "Pos03", "Pos00", "Pos07", "Pos04", "Pos01", "Pos08", "Pos05", "Pos02" }, names);
+            Assert.Equal("Pos09", root.transform.GetChild(9).name);
         }
     }
 
@@ -333,15 +343,20 @@ public class SceneComponentTests
         using (TestWorld world = new TestWorld())
         {
             string icons = Path.Combine(world.Folder, "Assets/_Game/Source/UI/RankIcon");
-            Directory.CreateDirectory(icons);
-            foreach (string f in new[] { "001.png", "012.png", "012.png.meta" })
-                File.WriteAllText(Path.Combine(icons, f), "");
             string cwd = Directory.GetCurrentDirectory();
             TextWriter console = Console.Out;
             StringWriter log = new StringWriter();
             try
             {
                 Directory.SetCurrentDirectory(world.Folder);
+                // A player has no such folder, and an empty one has no first file to show.
+                new GameObject("Icons").AddComponent<ReNameFolder>();
+                Engine.RunFrame(TestWorld.Frame);
+                Directory.CreateDirectory(icons);
+                new GameObject("Icons").AddComponent<ReNameFolder>();
+                Engine.RunFrame(TestWorld.Frame);
+                foreach (string f in new[] { "001.png", "012.png", "012.png.meta" })
+                    File.WriteAllText(Path.Combine(icons, f), "");
                 Console.SetOut(log);
                 new GameObject("Icons").AddComponent<ReNameFolder>();
                 Engine.RunFrame(TestWorld.Frame);
@@ -446,6 +461,11 @@ public class SceneComponentTests
                 Assert.Equal(0.5f, (l - r).magnitude, 4);
                 Assert.Equal(new Vector3(p.x, p.z, -p.y), (l + r) * 0.5f);
             }
+
+            // A RoadLine2 made by SendPointToCurveMesh2 itself has no renderer whose shader to look up.
+            BuildPath().SendPointToCurveMesh2(0);
+            Engine.RunFrame(TestWorld.Frame);
+            Assert.Empty(Engine.Exceptions);
 
             // The scene's RoadLine2 comes with a renderer whose shader is looked up again by name.
             GameObject line2 = new GameObject("RoadLine2");

@@ -100,10 +100,11 @@ public class UtilityTests
     {
         using (TestWorld world = new TestWorld())
         {
-            File.WriteAllText(world.Folder + "/cfg.txt", "#a=1\n;b=2\n[c=3]\nName=tank\nport:8080\n\n[more]\nLate=yes\n");
+            File.WriteAllText(world.Folder + "/cfg.txt", "#a=1\n;b=2\n[c=3]\nName=tank\nport:8080\n\n[more]\nLate=yes\nHost=127.0.0.1:8000\n");
             Config config = new Config();
             config.Load("cfg");
             Assert.Equal("tank", config.GetNode("NAME"));
+            Assert.Equal("127.0.0.1:8000", config.GetNode("host"));
             Assert.Equal("8080", config.GetNode("Port"));
             Assert.Equal("yes", config.GetNode("late"));
             Assert.Null(config.GetNode("#a"));
@@ -134,8 +135,10 @@ public class UtilityTests
             Directory.CreateDirectory(src + "lua");
             File.WriteAllText(src + "lua/a.txt", "aa");
             File.WriteAllText(src + "b.bin", "bbb");
-            Packer.Pack(world.Folder + "/p.pack", src + "lua/a.txt", src + "none", src + "b.bin");
-            Assert.Equal(new[] { "lua/a.txt", "b.bin" }, Packer.Unpack(world.Folder + "/p.pack"));
+            string plain = world.Folder + "/plain.txt";
+            File.WriteAllText(plain, "cc");
+            Packer.Pack(world.Folder + "/p.pack", src + "lua/a.txt", src + "none", src + "b.bin", plain);
+            Assert.Equal(new[] { "lua/a.txt", "b.bin", plain }, Packer.Unpack(world.Folder + "/p.pack"));
             Assert.Equal("aa", File.ReadAllText(zenlanix_SystemConst.ResourceFolder + "lua/a.txt"));
             Assert.Equal("bbb", File.ReadAllText(zenlanix_SystemConst.ResourceFolder + "b.bin"));
         }
@@ -154,6 +157,31 @@ public class UtilityTests
             Assert.Equal(new[] { "in.txt" }, Packer.Unpack(world.Folder + "/p.pack"));
             Assert.False(File.Exists(zenlanix_SystemConst.ResourceFolder + "../out.txt"));
             Assert.Equal("y", File.ReadAllText(zenlanix_SystemConst.ResourceFolder + "in.txt"));
+        }
+    }
+
+    [Fact]
+    public void PackerSkipsOverlongNamesAndRejectsATruncatedEntry()
+    {
+        using (TestWorld world = new TestWorld())
+        {
+            string src = world.Folder + "/AssetsResources/";
+            Directory.CreateDirectory(src);
+            string longName = new string('n', 130) + ".txt";
+            File.WriteAllText(src + longName, "long");
+            File.WriteAllText(src + "a.txt", "aa");
+            Packer.Pack(world.Folder + "/p.pack", src + longName, src + "a.txt");
+            Assert.Equal(new[] { "a.txt" }, Packer.Unpack(world.Folder + "/p.pack"));
+
+            using (FileStream fs = File.Create(world.Folder + "/cut.pack"))
+            {
+                WriteEntry(fs, "whole.txt", "x");
+                WriteEntry(fs, "cut.txt", "yyyy");
+                fs.SetLength(fs.Length - 1);
+            }
+            Assert.Throws<EndOfStreamException>(() => Packer.Unpack(world.Folder + "/cut.pack"));
+            Assert.Equal("x", File.ReadAllText(zenlanix_SystemConst.ResourceFolder + "whole.txt"));
+            Assert.False(File.Exists(zenlanix_SystemConst.ResourceFolder + "cut.txt"));
         }
     }
 
@@ -179,6 +207,10 @@ public class UtilityTests
             Assert.True(a != null);
             Assert.True(TestWorld.RunUntil(() => a == null, 5));
             Assert.True(Time.time > 1.55f);
+            GameObject hidden = new GameObject("hidden");
+            hidden.SetActive(false);
+            hidden.DestroyObj(0.5f);
+            Assert.True(TestWorld.RunUntil(() => hidden == null, 5));
 
             GameObject b = new GameObject("b");
             float start = Time.time;

@@ -169,6 +169,8 @@ namespace MsgPack
 
                 return;
             }
+
+            throw new NotSupportedException();
         }
 
         /// <summary>
