@@ -3,12 +3,15 @@ using UnityEngine;
 public class ParticalPlay : MonoBehaviour
 {
     public ParticleSystem[] _particleSystem;
+    // A collected list holds the nested systems too, so each is stepped alone; a set list steps its children.
+    bool collected;
  
 	void Start ()
 	{
         if (_particleSystem == null || _particleSystem.Length == 0)
         {
             _particleSystem = gameObject.GetComponentsInChildren<ParticleSystem>();
+            collected = true;
         }
 	}
  
@@ -23,12 +26,13 @@ public class ParticalPlay : MonoBehaviour
         {
             foreach (ParticleSystem sys in _particleSystem)
             {
-                sys.Simulate(Time.unscaledDeltaTime, false,false);
+                sys.Simulate(Time.unscaledDeltaTime, !collected,false);
             }
         }
         else
         {
             _particleSystem = gameObject.GetComponentsInChildren<ParticleSystem>();
+            collected = true;
         }
 	}
 }

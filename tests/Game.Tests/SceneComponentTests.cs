@@ -211,6 +211,16 @@ public class SceneComponentTests
             fx2.AddComponent<ParticalPlay>()._particleSystem = new ParticleSystem[0];
             TestWorld.RunFrames(10);
             Assert.Equal(0.5f, inner.time, 4);
+
+            // A list set in the inspector to a parent alone: its child is stepped with it.
+            GameObject fx3 = new GameObject("FX3");
+            GameObject e = Child(fx3, "E");
+            ParticleSystem f = Child(e, "F").AddComponent<ParticleSystem>();
+            ParticleSystem g = Child(fx3, "G").AddComponent<ParticleSystem>();
+            fx3.AddComponent<ParticalPlay>()._particleSystem = new[] { e.AddComponent<ParticleSystem>() };
+            TestWorld.RunFrames(10);
+            Assert.Equal(0.5f, f.time, 4);
+            Assert.Equal(0, g.time);
         }
     }
 
