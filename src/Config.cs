@@ -46,8 +46,8 @@ public class Config
         }
         else
         {
-            TextAsset conifg = (TextAsset)Resources.Load(FileName, typeof(TextAsset));
-            tr = new StringReader(conifg.text);
+            TextAsset config = (TextAsset)Resources.Load(FileName, typeof(TextAsset));
+            tr = new StringReader(config.text);
         }
 
         string current_line = string.Empty;

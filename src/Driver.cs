@@ -40,7 +40,7 @@ public class Driver : MonoBehaviour
         Debug.Log("App Version:" + zenlanix_SystemConst.VersionCodeApp);
         Instance = this;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        float scr = (float)Screen.width/ (float)Screen.height;
+        float scr = (float)Screen.width/ Screen.height;
         Debug.Log("screenrate="+scr+" W: "+Screen.width+" H: "+Screen.height);
         if (scr < 1.78f)
         {
@@ -198,7 +198,7 @@ public class Driver : MonoBehaviour
                 string verPath = zenlanix_SystemConst.VersionPath;
                 Debugs.Log("VersionPath:" + verPath);
                 Uri uri = new Uri(verPath);
-                var request = new BestHTTP.HTTPRequest(uri);
+                var request = new HTTPRequest(uri);
                 request.DisableCache = true;
                 request.Send();
                 yield return StartCoroutine(request);
@@ -216,7 +216,7 @@ public class Driver : MonoBehaviour
                     if (verResult == 1)//大版本需要跳转
                     {
                         zenlanix_SystemConst.isUseExamine = false;
-                        UIOK.CheckUI(zenlanix_SystemConst.ServerVersion.JumpInfo, new Action(JumpDownApp), gameQuit);
+                        UIOK.CheckUI(zenlanix_SystemConst.ServerVersion.JumpInfo, JumpDownApp, gameQuit);
                         while (true)
                         {
                             yield return new WaitForEndOfFrame();
@@ -239,7 +239,7 @@ public class Driver : MonoBehaviour
                     while(netLists == string.Empty)
                     {
                         Uri listuri = new Uri(netlistPath);
-                        var listrequest = new BestHTTP.HTTPRequest(listuri);
+                        var listrequest = new HTTPRequest(listuri);
                         listrequest.DisableCache = true;
                         listrequest.Send();
                         yield return StartCoroutine(listrequest);
@@ -263,7 +263,7 @@ public class Driver : MonoBehaviour
                             Debug.Log("least size not enough!");
                             bool isNoneSize = true;
                             string infos = "Insufficient storage space for device storage!";
-                            UIOK.CheckUI(infos, new Action(() =>
+                            UIOK.CheckUI(infos, () =>
                             {
                                 zenlanix_SystemConst.AvailableSize = U8SDKInterface.Instance.GetAvailableSize();
                                 this.StopCoroutine(yieldCheckVersion());
@@ -271,7 +271,7 @@ public class Driver : MonoBehaviour
                                 UIBG.SetInfo(infos);
                                 ShowReBT();
                                 isNoneSize = false;
-                            }), gameQuit);
+                            }, gameQuit);
                             while (isNoneSize)
                             {
                                 yield return new WaitForEndOfFrame();
@@ -285,11 +285,11 @@ public class Driver : MonoBehaviour
                             Debug.Log("DownPack:"+alllens);
                             string info = GetLangF(6).Replace("lens", alllens);
                             bool isCanDown = false;
-                            UIOK.CheckUI(info, new Action(() => {
+                            UIOK.CheckUI(info, () => {
                                 isCanDown = true;
                                 UIBG.SetInfo(GetLangF(18));
                                 UIBG.ShowBT(false,string.Empty,null);
-                            }), gameQuit);
+                            }, gameQuit);
                             while (!isCanDown)
                             {
                                 yield return new WaitForEndOfFrame();
@@ -448,9 +448,9 @@ public class Driver : MonoBehaviour
             AScript = getDllByName("TankUILayOut");
             if (AScript.GetType("zenlanix_Source") != null)
             {
-                Type ListMenuType = AScript.GetType("zenlanix_Source");
-                Debug.Log("GetType: " + ListMenuType);
-                Component com = GlobalObj.AddComponent(ListMenuType);
+                Type type = AScript.GetType("zenlanix_Source");
+                Debug.Log("GetType: " + type);
+                Component com = GlobalObj.AddComponent(type);
                 Debug.Log("com: " + com);
             }
         }
@@ -472,47 +472,43 @@ public class Driver : MonoBehaviour
     //根据反射类获得类
     public Type GetScriptsType(string script)
     {
-        Type ListMenuType = AScript.GetType(script);
-        return ListMenuType;
+        return AScript.GetType(script);
     }
     //设置数据
     public void setUtilReflect(string method, object[] o)
     {
-        Type ListMenuType = AScript.GetType("UtilReflect");
-        object obj = Activator.CreateInstance(ListMenuType);
+        Type type = AScript.GetType("UtilReflect");
+        object obj = Activator.CreateInstance(type);
         //读取对应方法method
-        MethodInfo Bindmethod = ListMenuType.GetMethod(method);
+        MethodInfo Bindmethod = type.GetMethod(method);
         //执行方法method，同时设置参数
         Bindmethod.Invoke(obj, o);
     }
     //获得数据
     public object getUtilReflect(string method, object[] o)
     {
-        Type ListMenuType = AScript.GetType("UtilReflect");
-        object obj = Activator.CreateInstance(ListMenuType);
+        Type type = AScript.GetType("UtilReflect");
+        object obj = Activator.CreateInstance(type);
         //读取对应方法method
-        MethodInfo Bindmethod = ListMenuType.GetMethod(method);
+        MethodInfo Bindmethod = type.GetMethod(method);
         //执行方法method，同时设置参数
         //返回调用来的对象
-        object m = Bindmethod.Invoke(obj, o);
-        return m;
+        return Bindmethod.Invoke(obj, o);
     }
 
     public object getItemReflect(string method, object o)
     {
-        Type ListMenuType = Tankdll.GetType("Tank_ItemData");
-        object obj = Activator.CreateInstance(ListMenuType);
+        Type type = Tankdll.GetType("Tank_ItemData");
+        object obj = Activator.CreateInstance(type);
         //读取对应方法method
-        MethodInfo Bindmethod = ListMenuType.GetMethod(method);
+        MethodInfo Bindmethod = type.GetMethod(method);
         //执行方法method，o为需要操作的对象
-        object m = Bindmethod.Invoke(o, null);
-        return m;
+        return Bindmethod.Invoke(o, null);
     }
     //添加需要执行排版方法GameObject obj;
     public void AddUIComponet(GameObject UIobj, string scriptName)
     {
-        Type ListMenuType = GetScriptsType(scriptName);
-        UIobj.AddComponent(ListMenuType);
+        UIobj.AddComponent(GetScriptsType(scriptName));
     }
 
     //导出所有资源
@@ -577,7 +573,7 @@ public class Driver : MonoBehaviour
             while (netLists == string.Empty)
             {
                 Uri listuri = new Uri(netlistPath);
-                var listrequest = new BestHTTP.HTTPRequest(listuri);
+                var listrequest = new HTTPRequest(listuri);
                 listrequest.DisableCache = true;
                 listrequest.Send();
                 yield return StartCoroutine(listrequest);
@@ -674,7 +670,7 @@ public class Driver : MonoBehaviour
             Debugs.Log("least size not enough!");
             bool isNoneSize = true;
             string infos = GetLangF(9);
-            UIOK.CheckUI(infos, new Action(() =>
+            UIOK.CheckUI(infos, () =>
             {
                 zenlanix_SystemConst.AvailableSize = U8SDKInterface.Instance.GetAvailableSize();
                 this.StopCoroutine(yieldCheckVersion());
@@ -682,7 +678,7 @@ public class Driver : MonoBehaviour
                 UIBG.SetInfo(infos);
                 ShowReBT();
                 isNoneSize = false;
-            }), gameQuit);
+            }, gameQuit);
             while (isNoneSize)
             {
                 yield return new WaitForEndOfFrame();
@@ -699,9 +695,9 @@ public class Driver : MonoBehaviour
             {
                 string alllens = (DownLen / 1024f).ToString("0.00") + "MB";
                 string info = GetLangF(6).Replace("lens", alllens);
-                UIOK.CheckUI(info, new Action(() => {
+                UIOK.CheckUI(info, () => {
                     isCanDown = true;
-                }), gameQuit);
+                }, gameQuit);
                 while (!isCanDown)
                 {
                     yield return new WaitForEndOfFrame();
@@ -730,7 +726,7 @@ public class Driver : MonoBehaviour
             fileMd5Map[downPath] = vnetData.md5;
             yield return StartCoroutine(DownLoadFile(downPath));
             isDown += vnetData.scale;
-            float value = isDown / DownLen; ;
+            float value = isDown / DownLen;
             string msg = GetLangF(11) + "...";
             if (DownLen >= 512)
             {
@@ -769,14 +765,14 @@ public class Driver : MonoBehaviour
     public IEnumerator yieldFixSource(Action over)
     {
         UIDownload.ShowUI(true);
-        BestHTTP.HTTPManager.MaxConnectionPerServer = 10;
+        HTTPManager.MaxConnectionPerServer = 10;
         yield return new WaitForEndOfFrame();
         string netlistPath = zenlanix_SystemConst.netFileListPath;
         string netLists = string.Empty;
         while (netLists == string.Empty)
         {
             Uri listuri = new Uri(netlistPath);
-            var listrequest = new BestHTTP.HTTPRequest(listuri);
+            var listrequest = new HTTPRequest(listuri);
             listrequest.DisableCache = true;
             listrequest.Send();
             yield return StartCoroutine(listrequest);
@@ -853,18 +849,18 @@ public class Driver : MonoBehaviour
     void DownFileHttp(string netpath,string localPath)
     {
         NeedDownCount += 1;
-        var request = new BestHTTP.HTTPRequest(new Uri(netpath), DownOver);
+        var request = new HTTPRequest(new Uri(netpath), DownOver);
         request.DisableCache = true;
         request.Tag = localPath;
         request.Send();
     }
-    void DownOver(BestHTTP.HTTPRequest req, BestHTTP.HTTPResponse resp)
+    void DownOver(HTTPRequest req, HTTPResponse resp)
     {
         NeedDownCount -= 1;
         switch (req.State)
         {
             // The request finished without any problem.
-            case BestHTTP.HTTPRequestStates.Finished:
+            case HTTPRequestStates.Finished:
                 if (resp.IsSuccess)// request finished sussessfuly!!
                 {
                     string localPath = (string)req.Tag;
@@ -885,22 +881,22 @@ public class Driver : MonoBehaviour
                 break;
 
             // The request finished with an unexpected error. The request's Exception property may contain more info about the error.
-            case BestHTTP.HTTPRequestStates.Error:
+            case HTTPRequestStates.Error:
                 Debugs.LogError("Request Finished with Error! " + (req.Exception != null ?
                     (req.Exception.Message + "\n" + req.Exception.StackTrace) : "No Exception"));
                 break;
             // The request aborted, initiated by the user.
-            case BestHTTP.HTTPRequestStates.Aborted:
+            case HTTPRequestStates.Aborted:
                 Debugs.LogWarning("Request Aborted!");
                 break;
 
             // Ceonnecting to the server is timed out.
-            case BestHTTP.HTTPRequestStates.ConnectionTimedOut:
+            case HTTPRequestStates.ConnectionTimedOut:
                 Debugs.LogError("Connection Timed Out!");
                 break;
 
             // The request didn't finished in the given time.
-            case BestHTTP.HTTPRequestStates.TimedOut:
+            case HTTPRequestStates.TimedOut:
                 Debugs.LogError("Processing the request Timed Out!");
                 break;
         }
@@ -919,18 +915,16 @@ public class Driver : MonoBehaviour
                 downPath = zenlanix_SystemConst.AHotUpdatePath + fileName;
             }
             Debugs.Log("DownLoadFile： " + downPath);
-            string infile = downPath;
             string savefullpath = zenlanix_SystemConst.ResourceFolder +fileName.ToLower();
             savefullpath = zenlanix_VersionManager.Instance.removeCode(savefullpath);
             #region 计时
-            float times = 1;
-            times = Time.realtimeSinceStartup;
+            float times = Time.realtimeSinceStartup;
             #endregion
-            var request = new HTTPRequest(new Uri(infile),true,(req,resp)=> { }).Send();
+            var request = new HTTPRequest(new Uri(downPath),true,(req,resp)=> { }).Send();
 
             #region 超时
             float timeBegin = Time.realtimeSinceStartup;
-            while (request.State < BestHTTP.HTTPRequestStates.Finished && Time.realtimeSinceStartup - timeBegin < timeOut)
+            while (request.State < HTTPRequestStates.Finished && Time.realtimeSinceStartup - timeBegin < timeOut)
                 yield return new WaitForEndOfFrame();
             
             #endregion
@@ -1114,8 +1108,7 @@ public class Driver : MonoBehaviour
     //获得网络状态
     public static NetState GetNet()
     {
-        int state = U8SDKInterface.Instance.getNetState();
-        return (NetState)state;
+        return (NetState)U8SDKInterface.Instance.getNetState();
     }
 
     //得道F表内容
@@ -1142,7 +1135,7 @@ public class Driver : MonoBehaviour
 
     public void DebugEnterTime()
     {
-        TimeSpan span = (DateTime.Now-beginTime);
+        TimeSpan span = DateTime.Now-beginTime;
         Debugs.Log("EnterGame: " + span.TotalMilliseconds);
     }
 }

@@ -16,8 +16,8 @@ public class zenlanix_FWinOK : MonoBehaviour {
 		LabelInfo = transform.Find("Label").GetComponent<UILabel>();
 		OKCol = transform.Find("BTOK").GetComponent<BoxCollider>();
 		cancelCol = transform.Find("BTClose").GetComponent<BoxCollider>();
-		UIButton OKBT = (transform.Find("BTOK").GetComponent<UIButton>());
-		(OKBT.transform.Find ("Label").GetComponent<UILabel> ()).text =Driver.Instance.GetLangF(5);
+		UIButton OKBT = transform.Find("BTOK").GetComponent<UIButton>();
+		OKBT.transform.Find ("Label").GetComponent<UILabel> ().text =Driver.Instance.GetLangF(5);
 		EventDelegate.Add (OKBT.onClick, () => {
 			ShowUI(false);
 			if(okCallBack!=null)
@@ -27,8 +27,8 @@ public class zenlanix_FWinOK : MonoBehaviour {
 		GameObject cancel = transform.Find("BTClose").gameObject;
 		// This adds a new trigger on each InitUI call, so calling it twice makes the close action
 		// fire twice.
-		UIEventTrigger canerTri = cancel.AddComponent<UIEventTrigger> ();
-		EventDelegate.Add (canerTri.onClick,  () => {
+		UIEventTrigger cancelTrigger = cancel.AddComponent<UIEventTrigger> ();
+		EventDelegate.Add (cancelTrigger.onClick,  () => {
 			ShowUI(false);
 			if(cancelBack!=null)
 				cancelBack.Invoke();

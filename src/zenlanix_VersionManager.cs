@@ -19,7 +19,7 @@ public class zenlanix_VersionManager
         }
     }
 
-    public System.Collections.Hashtable LangFirst = new System.Collections.Hashtable();
+    public Hashtable LangFirst = new Hashtable();
 
     /// <summary>
     /// 判断本地资源是否正确
@@ -35,7 +35,7 @@ public class zenlanix_VersionManager
         return false;
 
     }
-    public System.Security.SecurityElement LoadXMLPath(string xmlPath)
+    public SecurityElement LoadXMLPath(string xmlPath)
     {
         string xmlInfo = ITools.Ins.LoadTxtFile(xmlPath);
         try
@@ -56,7 +56,7 @@ public class zenlanix_VersionManager
     /// </summary>
     /// <param name="xmlInfo"></param>
     /// <returns></returns>
-    public System.Security.SecurityElement LoadXML(string xmlInfo)
+    public SecurityElement LoadXML(string xmlInfo)
     {
         try
         {
@@ -74,8 +74,8 @@ public class zenlanix_VersionManager
     public void ReadLangF()
     {
 
-        string txtPath = (Resources.Load("ClientLangF") as TextAsset).text;
-        var root = Instance.LoadXML(txtPath);
+        string xmlText = (Resources.Load("ClientLangF") as TextAsset).text;
+        var root = Instance.LoadXML(xmlText);
         if (root == null)
         {
             Debug.Log("无法加载xml");
@@ -111,9 +111,9 @@ public class zenlanix_VersionManager
     /// <returns></returns>
     public string getChangeName(string fromPath, string toname)
     {
-        string LowerValue = System.IO.Path.GetExtension(fromPath);
+        string extension = Path.GetExtension(fromPath);
         //目录
-        if (string.IsNullOrEmpty(LowerValue))
+        if (string.IsNullOrEmpty(extension))
         {
 
             int index = fromPath.LastIndexOf('/');
@@ -125,9 +125,9 @@ public class zenlanix_VersionManager
         int first = fromPath.LastIndexOf('/');
         int last = fromPath.LastIndexOf('.');
         string path2 = fromPath.Substring(0, first + 1);
-        int lasthou = fromPath.Length - last;
-        string hou = fromPath.Substring(last, lasthou);
-        string allpath2 = path2 + toname + hou;
+        int suffixLength = fromPath.Length - last;
+        string suffix = fromPath.Substring(last, suffixLength);
+        string allpath2 = path2 + toname + suffix;
 
         return allpath2;
 
@@ -144,8 +144,8 @@ public class zenlanix_VersionManager
             return fileName;
         }
         string newName = fileName.Substring(0, index);
-        string LowerValue = System.IO.Path.GetExtension(fileName);
-        return newName + LowerValue;
+        string extension = Path.GetExtension(fileName);
+        return newName + extension;
     }
 
 }
@@ -229,8 +229,7 @@ public class VersionManagerInfo
             switch (xmlConfig.Tag)
             {
                 case "id":
-                    string s1 = xmlConfig.Text;
-                    string id = GetCurID(s1);
+                    string id = GetCurID(xmlConfig.Text);
                     this.VersionInfo = new VersionCodeInfo(id);
                     break;
                 case "date":
@@ -296,8 +295,7 @@ public class VersionManagerInfo
                     zenlanix_SystemConst.JumpStep3 = int.Parse(xmlConfig.Text);
                     break;
                 case "td":
-                    string s2 = xmlConfig.Text;
-                    this.TDID = GetCurTDID(s2);
+                    this.TDID = GetCurTDID(xmlConfig.Text);
                     break;
 
             }
@@ -312,7 +310,6 @@ public class VersionManagerInfo
         {
             for (int i = 0; i < arrayId.Length; i++)
             {
-                var str = arrayId[i];
                 var arry2= arrayId[i].Split(',');
                 string AppIdStr = arry2[0];
                 if (arry2.Length<2)
@@ -336,7 +333,6 @@ public class VersionManagerInfo
         {
             for (int i = 0; i < arrayId.Length; i++)
             {
-                var str = arrayId[i];
                 var arry2 = arrayId[i].Split(',');
                 string AppIdStr = arry2[0];
                 if (arry2.Length < 2)
@@ -418,25 +414,25 @@ public class SourcesInfo {
         }
        
 
-        var arry=txt.Split('\n'); 
-        for (int i = 0; i < arry.Length ; i++)
+        var lines=txt.Split('\n'); 
+        for (int i = 0; i < lines.Length ; i++)
         {
             VersionInfo info = new VersionInfo();
-            var r=arry[i].Split(',');
+            var fields=lines[i].Split(',');
          
-            if (string.IsNullOrEmpty(r[0])) {
+            if (string.IsNullOrEmpty(fields[0])) {
                 continue;
             }
-            string key= zenlanix_VersionManager.Instance.removeCode(r[0]);
+            string key= zenlanix_VersionManager.Instance.removeCode(fields[0]);
             info.key = key;
 
-            info.downPath = r[0];
+            info.downPath = fields[0];
 
-            info.md5 = r[1].Substring(0, 32);
+            info.md5 = fields[1].Substring(0, 32);
 
-            info.scale = float.Parse(r[2]);
+            info.scale = float.Parse(fields[2]);
 
-            info.Code = int.Parse(r[3]);
+            info.Code = int.Parse(fields[3]);
 
             VerDic.Add(info.key,info);
         }
