@@ -33,7 +33,7 @@ public class HttpSocket
 
     private static HttpSocket _instance = null;
 
-    private System.Action overDown;
+    private Action overDown;
 
 
     //定义一个完成下载委托类型
@@ -80,17 +80,14 @@ public class HttpSocket
                 {
                 }
                 _sClient.Dispose();
-                string s = data == null ? null : UTF8Encoding.UTF8.GetString(data);
-                return s;
+                return data == null ? null : Encoding.UTF8.GetString(data);
 
             }
 
 
         _sClient.Dispose();
 
-        string str = Encoding.UTF8.GetString(data);
-
-        return str;
+        return Encoding.UTF8.GetString(data);
 
     }
 
@@ -100,7 +97,7 @@ public class HttpSocket
 
     /// </summary>
 
-    public void DownLoadFile(string netpath, string localpath,System.Action over)
+    public void DownLoadFile(string netpath, string localpath,Action over)
     {
         
         GC.Collect();
@@ -151,10 +148,9 @@ public class HttpSocket
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    private void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+    private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
     {
         //回调 
-        string user_state = e.UserState.ToString();
        
         if (overDown != null && e.Error == null && !e.Cancelled)
         {

@@ -50,8 +50,8 @@ public class PackManager
 
     public void UnPack(string localpath, Action over)
     {
-        string url = zenlanix_SystemConst.ResourceFolder + localpath; ;
-        string[] paths = Packer.Unpack(url);
+        string filePath = zenlanix_SystemConst.ResourceFolder + localpath;
+        Packer.Unpack(filePath);
 
         if (over != null)
         {
@@ -61,7 +61,7 @@ public class PackManager
 
     void OnDownloadProgress(HTTPRequest originalRequest, int downloaded, int downloadLength)
     {
-        float per = (float)downloaded / (float)downloadLength;
+        float per = (float)downloaded / downloadLength;
         progress = (int)(per * 100);
 
         if (outProgress != null)
@@ -74,7 +74,7 @@ public class PackManager
     {
         string strURI = zenlanix_SystemConst.HotUpdatePath + url;
         Debug.Log("Begin download: " + strURI);
-        HTTPRequest request = new HTTPRequest(new System.Uri(strURI), HTTPMethods.Head, (req, resp) =>
+        HTTPRequest request = new HTTPRequest(new Uri(strURI), HTTPMethods.Head, (req, resp) =>
         {
             Debug.Log("Head code: " + (resp != null ? resp.StatusCode.ToString() : "null"));
             if (resp == null)
@@ -191,7 +191,7 @@ public class PackManager
 
                     PlayerPrefs.SetInt("LastDownloadPosition", range.LastBytePos);
                     Debug.LogWarning(string.Format("Download Status: {0}-{1}/{2}", range.FirstBytePos, range.LastBytePos, range.ContentLength));
-                    float per = (float)(range.LastBytePos + 1) / (float)range.ContentLength;
+                    float per = (float)(range.LastBytePos + 1) / range.ContentLength;
                     progress = (int)(per * 100);
                     if (outProgress != null)
                     {
@@ -311,13 +311,13 @@ public class PackManager
 
             float times = Time.realtimeSinceStartup;
             Debug.Log("DownLoadFile=" + netfile);
-            HTTPRequest request = new HTTPRequest(new System.Uri(netfile), true, (req, resp) =>
+            HTTPRequest request = new HTTPRequest(new Uri(netfile), true, (req, resp) =>
             {
                 return;
             }).Send();
             request.OnProgress = OnDownloadProgress;
 
-            while ((int)request.State < (int)HTTPRequestStates.Finished)
+            while (request.State < HTTPRequestStates.Finished)
             {
                 yield return new WaitForEndOfFrame();
             }

@@ -89,11 +89,11 @@ public class SocketClient
                 clientSocket.Close();
             clientSocket = new Socket(ipType, SocketType.Stream, ProtocolType.Tcp);
             IPEndPoint ipend_point = new IPEndPoint(IPAddress.Parse(serverIp), port);
-            IAsyncResult r = clientSocket.BeginConnect(ipend_point, new AsyncCallback(connectCallback), clientSocket);
+            clientSocket.BeginConnect(ipend_point, new AsyncCallback(connectCallback), clientSocket);
         }
-        catch (SocketException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
-        catch (ObjectDisposedException ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
-        catch (Exception ex) { Debugs.Log("socket error:" + ex.Message.ToString()); if (conback != null) conback(false); }
+        catch (SocketException ex) { Debugs.Log("socket error:" + ex.Message); if (conback != null) conback(false); }
+        catch (ObjectDisposedException ex) { Debugs.Log("socket error:" + ex.Message); if (conback != null) conback(false); }
+        catch (Exception ex) { Debugs.Log("socket error:" + ex.Message); if (conback != null) conback(false); }
     }//end of method Connect
 
     public bool isExists(string str)
@@ -145,13 +145,13 @@ public class SocketClient
 
             clientSocket.BeginReceive(socketPacket.dataBuffer, 0, socketPacket.dataBuffer.Length, SocketFlags.None, new AsyncCallback(OnDataReceived), socketPacket);
         }
-        catch (SocketException uu)
+        catch (SocketException ex)
         {
-            Debugs.LogError("WaitForData SocketException: " + uu.Message);
+            Debugs.LogError("WaitForData SocketException: " + ex.Message);
         }
-        catch (Exception uu)
+        catch (Exception ex)
         {
-            Debugs.LogError("WaitForData Exception: " + uu);
+            Debugs.LogError("WaitForData Exception: " + ex);
         }
     }//end of WaitForData
 
@@ -182,18 +182,18 @@ public class SocketClient
                 WaitForData();
             }
         }
-        catch (SocketException uu)
+        catch (SocketException ex)
         {
-            Debugs.LogError("OnDataReceived SocketException: " + uu.Message);
+            Debugs.LogError("OnDataReceived SocketException: " + ex.Message);
             // A reset of this socket is a disconnect; a socket already closed or replaced is not.
             if (((SocketPacket)asyn.AsyncState).thisSocket == clientSocket)
             {
                 Close();
             }
         }
-        catch (Exception uu)
+        catch (Exception ex)
         {
-            Debugs.Log("OnDataReceived Exception: " + uu);
+            Debugs.Log("OnDataReceived Exception: " + ex);
         }
     }
 
@@ -221,8 +221,7 @@ public class SocketClient
 
         try
         {
-            IAsyncResult sendResult;
-            sendResult = clientSocket.BeginSend(send_buffer, 0, length, SocketFlags.None, new AsyncCallback(sendCallback), clientSocket);
+            IAsyncResult sendResult = clientSocket.BeginSend(send_buffer, 0, length, SocketFlags.None, new AsyncCallback(sendCallback), clientSocket);
 
             bool success = sendResult.AsyncWaitHandle.WaitOne(5000, true);
             if (!success)

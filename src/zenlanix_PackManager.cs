@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using System.Runtime.InteropServices;
+using BestHTTP;
 
 public class zenlanix_PackManager
 {
@@ -45,17 +45,17 @@ public class zenlanix_PackManager
     public void UnPack(string localpath, Action over)
     {
         string filePath = zenlanix_SystemConst.ResourceFolder + localpath;
-        string[] paths = Packer.Unpack(filePath);
+        Packer.Unpack(filePath);
         if (over != null)
         {
             over();
         }
     }
 
-    private void OnDownloadProgress(BestHTTP.HTTPRequest originalRequest, int downloaded, int downloadLength)
+    private void OnDownloadProgress(HTTPRequest originalRequest, int downloaded, int downloadLength)
     {
-        float des = (float)downloaded / downloadLength;
-        progress = (int)(des * 100f);
+        float per = (float)downloaded / downloadLength;
+        progress = (int)(per * 100f);
         if (outProgress != null)
         {
             outProgress(progress);
@@ -67,7 +67,7 @@ public class zenlanix_PackManager
     {
         string netfile = zenlanix_SystemConst.HotUpdatePath + url;
         Debug.Log("Begin download: " + netfile);
-        BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new Uri(netfile), BestHTTP.HTTPMethods.Head, (request1, response) =>
+        HTTPRequest request = new HTTPRequest(new Uri(netfile), HTTPMethods.Head, (req, response) =>
         {
             Debug.Log("Head code: " + (response != null ? response.StatusCode.ToString() : "null"));
             if (response == null)
@@ -97,7 +97,7 @@ public class zenlanix_PackManager
                 {
                     ifRanges = etags[0];
 
-                    HeadCallback(request1, response);
+                    HeadCallback(req, response);
                 }
                 else if (failback != null)
                 {
@@ -111,7 +111,7 @@ public class zenlanix_PackManager
             else
             {
                 // partial content successfully retrieved, starting the next part
-                DownloadCallback(request1, response);
+                DownloadCallback(req, response);
             }
         });
         int bytePos = PlayerPrefs.GetInt("LastDownloadPosition", 0);
@@ -133,7 +133,7 @@ public class zenlanix_PackManager
     }
 
 
-    void DownloadCallback(BestHTTP.HTTPRequest request, BestHTTP.HTTPResponse response)
+    void DownloadCallback(HTTPRequest request, HTTPResponse response)
     {
         if (response == null)
         {
@@ -167,7 +167,7 @@ public class zenlanix_PackManager
         }
 
         // Ok, the first part(or decendent parts) successfully retrieved.
-        if (request.MethodType != BestHTTP.HTTPMethods.Head)
+        if (request.MethodType != HTTPMethods.Head)
         {
             //Append the downloaded bytes into the file. Only the first chunk is not Head!
 
@@ -184,8 +184,8 @@ public class zenlanix_PackManager
 
             Debug.LogWarning(string.Format("Download Status: {0}-{1}/{2}", contentRange.FirstBytePos, contentRange.LastBytePos, contentRange.ContentLength));
 
-            float des = (float)(contentRange.LastBytePos + 1) / contentRange.ContentLength;
-            progress = (int)(des * 100f);
+            float per = (float)(contentRange.LastBytePos + 1) / contentRange.ContentLength;
+            progress = (int)(per * 100f);
             if (outProgress != null)
             {
                 outProgress(progress);
@@ -206,10 +206,10 @@ public class zenlanix_PackManager
         }
 
         // Create and send the new download request
-        downloadRequest = new BestHTTP.HTTPRequest(request.Uri, BestHTTP.HTTPMethods.Get, true, DownloadCallback);
+        downloadRequest = new HTTPRequest(request.Uri, HTTPMethods.Get, true, DownloadCallback);
 
         int bytePos = 0;
-        if (request.MethodType != BestHTTP.HTTPMethods.Head)
+        if (request.MethodType != HTTPMethods.Head)
         {
             bytePos = contentRange.LastBytePos + 1;
         }
@@ -250,8 +250,8 @@ public class zenlanix_PackManager
     }
 
     private string ifRanges = string.Empty;//本地缓存的文件搜索关键
-    BestHTTP.HTTPRequest downloadRequest;
-    void HeadCallback(BestHTTP.HTTPRequest request, BestHTTP.HTTPResponse response)
+    HTTPRequest downloadRequest;
+    void HeadCallback(HTTPRequest request, HTTPResponse response)
     {
         Debug.Log("HeadCallback: "+response);
         if (response == null)
@@ -265,7 +265,7 @@ public class zenlanix_PackManager
         }
 
         // Create and send the new download request
-        downloadRequest = new BestHTTP.HTTPRequest(request.Uri, BestHTTP.HTTPMethods.Get, true, DownloadCallback);
+        downloadRequest = new HTTPRequest(request.Uri, HTTPMethods.Get, true, DownloadCallback);
         downloadRequest.Tag = request.Tag;
         string path = zenlanix_SystemConst.ResourceFolder + request.Tag;
         int bytePos = PlayerPrefs.GetInt("LastDownloadPosition", 0);
@@ -298,20 +298,20 @@ public class zenlanix_PackManager
 
     IEnumerator DownLoadFile(string localfilePath)
     {
-        BestHTTP.HTTPRequestStates state = BestHTTP.HTTPRequestStates.Initial;
-        while (state != BestHTTP.HTTPRequestStates.Finished)
+        HTTPRequestStates state = HTTPRequestStates.Initial;
+        while (state != HTTPRequestStates.Finished)
         {
             string netfile = zenlanix_SystemConst.HotUpdatePath + localfilePath;
             string localfile = zenlanix_SystemConst.ResourceFolder + localfilePath;
             float times = Time.realtimeSinceStartup;
             Debug.Log("DownLoadFile=" + netfile);
 
-            BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new Uri(netfile), true, (req, resp) =>
+            HTTPRequest request = new HTTPRequest(new Uri(netfile), true, (req, resp) =>
             {
             })
             .Send();
             request.OnProgress = OnDownloadProgress;
-            while (request.State < BestHTTP.HTTPRequestStates.Finished)
+            while (request.State < HTTPRequestStates.Finished)
             {
                 yield return new WaitForEndOfFrame();
             }
@@ -320,7 +320,7 @@ public class zenlanix_PackManager
             switch (state = request.State)
             {
                 // The request finished without any problem.
-                case BestHTTP.HTTPRequestStates.Finished:
+                case HTTPRequestStates.Finished:
                     if (request.Response.IsSuccess)
                     {
                         status = "Down OK:" + localfilePath;
@@ -341,25 +341,25 @@ public class zenlanix_PackManager
                     break;
 
                 // The request finished with an unexpected error. The request's Exception property may contain more info about the error.
-                case BestHTTP.HTTPRequestStates.Error:
+                case HTTPRequestStates.Error:
                     status = "Request Finished with Error! "+(request.Exception != null ?(request.Exception.Message + "\n" + request.Exception.StackTrace):"No Exception");
                     Debug.LogError(status);
                     break;
 
                 // The request aborted, initiated by the user.
-                case BestHTTP.HTTPRequestStates.Aborted:
+                case HTTPRequestStates.Aborted:
                     status = "Request Aborted!";
                     Debug.LogError(status);
                     break;
 
                 // Ceonnecting to the server timed out.
-                case BestHTTP.HTTPRequestStates.ConnectionTimedOut:
+                case HTTPRequestStates.ConnectionTimedOut:
                     status = "Connection Timed Out!";
                     Debug.LogError(status);
                     break;
 
                 // The request didn't finished in the given time.
-                case BestHTTP.HTTPRequestStates.TimedOut:
+                case HTTPRequestStates.TimedOut:
                     status = "Processing the request Timed Out!";
                     Debug.LogError(status);
                     break;
