@@ -15,7 +15,7 @@ public class Debugs
 
     private static string logfilepath = "";
 
-    private static readonly object obj = new object();
+    private static readonly object fileLock = new object();
 
     public static void DebugsInit(bool isEnableLog , bool isEnableSave)
     {
@@ -100,8 +100,8 @@ public class Debugs
     {
         // Time is local and to the second, e.g. "2024-01-05 13:07:42 E: msg", so entries in the
         // same second share a stamp.
-        string writstr = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + msg;
-        WriteLock(writstr);
+        string line = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + msg;
+        WriteLock(line);
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class Debugs
     {
         // All file writes go through this lock so two threads never append to the file at the same
         // moment.
-        lock (obj)
+        lock (fileLock)
         {
             StringBuilder sbTemp = new StringBuilder();
             sbTemp.AppendLine(msg);

@@ -15,15 +15,14 @@ public static class ExFunc
         GameObject obj = (GameObject)mobj;
         if (dicTime.ContainsKey(obj))
         {
-            DestroyTime tmp = dicTime[obj];
-            tmp.AddNewTime(obj, timeGap);
+            dicTime[obj].AddNewTime(obj, timeGap);
         }
         else
         {
             // The timer sits on a helper object of its own, so it runs while the target is inactive.
-            DestroyTime mDestryTime = new GameObject("DestroyObj").AddComponent<DestroyTime>();
-            mDestryTime.AddNewTime(obj, timeGap);
-            dicTime.Add(obj, mDestryTime);
+            DestroyTime destroyTime = new GameObject("DestroyObj").AddComponent<DestroyTime>();
+            destroyTime.AddNewTime(obj, timeGap);
+            dicTime.Add(obj, destroyTime);
         }
     }
 
@@ -47,17 +46,17 @@ public static class ExFunc
             {
                 dicSetTime.Remove(mobj);
                 GameObject newMobj = new GameObject("SetActiveObj");
-                SetActiveTime mDestryTime = newMobj.AddComponent<SetActiveTime>();
-                mDestryTime.AddNewTime(mobj, active, timeGap);
-                dicSetTime.Add(mobj, mDestryTime);
+                SetActiveTime setActiveTime = newMobj.AddComponent<SetActiveTime>();
+                setActiveTime.AddNewTime(mobj, active, timeGap);
+                dicSetTime.Add(mobj, setActiveTime);
             }
         }
         else
         {
             GameObject newMobj = new GameObject("SetActiveObj");
-            SetActiveTime mDestryTime = newMobj.AddComponent<SetActiveTime>();
-            mDestryTime.AddNewTime(mobj, active, timeGap);
-            dicSetTime.Add(mobj, mDestryTime);
+            SetActiveTime setActiveTime = newMobj.AddComponent<SetActiveTime>();
+            setActiveTime.AddNewTime(mobj, active, timeGap);
+            dicSetTime.Add(mobj, setActiveTime);
         }
     }
 }
@@ -66,12 +65,12 @@ public class DestroyTime : MonoBehaviour
 {
 
     private GameObject gobj;
-    private float BeinTime;
+    private float BeginTime;
     private float DurTime;
 
     public void Start()
     {
-        StartCoroutine(yieldDestry());
+        StartCoroutine(yieldDestroy());
     }
 
     public void AddNewTime(GameObject obj,float t)
@@ -79,15 +78,15 @@ public class DestroyTime : MonoBehaviour
         gobj = obj;
         // Restarting from now moves the deadline; the poll runs every 0.1 s, so the action can
         // come up to 0.1 s late.
-        BeinTime = Time.time;
+        BeginTime = Time.time;
         DurTime = t;
     }
 
-    IEnumerator yieldDestry()
+    IEnumerator yieldDestroy()
     {
 
         // Time.time stands still while timeScale is 0, so a pause holds the delay.
-        while (Time.time - BeinTime < DurTime)
+        while (Time.time - BeginTime < DurTime)
         {
             yield return new WaitForSeconds(0.1f);
         }
@@ -102,7 +101,7 @@ public class DestroyTime : MonoBehaviour
 public class SetActiveTime : MonoBehaviour
 {
     private GameObject gobj;
-    private float BeinTime;
+    private float BeginTime;
     private float DurTime;
     private bool nowActive;
 
@@ -114,7 +113,7 @@ public class SetActiveTime : MonoBehaviour
     public void AddNewTime(GameObject obj, bool active, float t)
     {
         gobj = obj;
-        BeinTime = Time.time;
+        BeginTime = Time.time;
         DurTime = t;
         nowActive = active;
         // The requested state applies at once and the opposite follows after the delay:
@@ -124,7 +123,7 @@ public class SetActiveTime : MonoBehaviour
 
     IEnumerator yieldSetActive()
     {
-        while (Time.time - BeinTime < DurTime)
+        while (Time.time - BeginTime < DurTime)
         {
             yield return new WaitForSeconds(0.1f);
         }

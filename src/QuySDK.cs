@@ -161,7 +161,7 @@ public class SDKInterfaceDefault:U8SDKInterface
         temp.Add("moneyNum", data.moneyNum);
         temp.Add("roleCreateTime", data.roleCreateTime);
         temp.Add("roleLevelUpTime", data.roleLevelUpTime);
-        return (Json.Serialize(temp));
+        return Json.Serialize(temp);
     }
     public override bool SDKExit()
     {

@@ -4,7 +4,7 @@ using System.Collections;
 /// </summary>
 public class TokenSystem
 {
-    static private System.Collections.ArrayList m_TokenMap = new System.Collections.ArrayList();
+    static private ArrayList m_TokenMap = new ArrayList();
 
     private TokenSystem()
     {

@@ -34,17 +34,17 @@ public class Packer {
                     {
                         Header hd = new Header();
                         hd.length = fsResource.Length;
-                        int test = filenames[i].IndexOf("AssetsResources");
+                        int markerIndex = filenames[i].IndexOf("AssetsResources");
                         // The "AssetsResources" marker is 15 characters, so the offset of 16 also
                         // drops one separator after it. A path with neither marker is kept whole.
-                        String fileName = test < 0 ? filenames[i] : filenames[i].Substring(test + 16, filenames[i].Length - test - 16);
-                        if (test < 0)
+                        String fileName = markerIndex < 0 ? filenames[i] : filenames[i].Substring(markerIndex + 16, filenames[i].Length - markerIndex - 16);
+                        if (markerIndex < 0)
                         {
                             // "_ReMobile" is 9 characters, so the offset of 10 also skips the
                             // separator after it.
-                            test = filenames[i].IndexOf("_ReMobile");
-                            if (test >= 0)
-                                fileName = filenames[i].Substring(test + 10, filenames[i].Length - test - 10);
+                            markerIndex = filenames[i].IndexOf("_ReMobile");
+                            if (markerIndex >= 0)
+                                fileName = filenames[i].Substring(markerIndex + 10, filenames[i].Length - markerIndex - 10);
                         }
                         if (System.Text.Encoding.Unicode.GetByteCount(fileName) > 256)
                         {
@@ -83,20 +83,20 @@ public class Packer {
                 {
                     throw new EndOfStreamException(hd.filename);
                 }
-                string temp = zenlanix_SystemConst.ResourceFolder + hd.filename;
+                string outPath = zenlanix_SystemConst.ResourceFolder + hd.filename;
                 // The stored name comes from the archive, so a resolved path outside the resource
                 // folder is skipped instead of written.
-                if (!IsInsideFolder(zenlanix_SystemConst.ResourceFolder, temp))
+                if (!IsInsideFolder(zenlanix_SystemConst.ResourceFolder, outPath))
                 {
                     Debug.Log("NO: " + hd.filename);
                     continue;
                 }
                 ret.Add(hd.filename);
-                if (!Directory.Exists(Path.GetDirectoryName(temp)))
+                if (!Directory.Exists(Path.GetDirectoryName(outPath)))
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(temp));
+                    Directory.CreateDirectory(Path.GetDirectoryName(outPath));
                 }
-                using (FileStream fsResource = new FileStream(temp, FileMode.Create, FileAccess.Write))
+                using (FileStream fsResource = new FileStream(outPath, FileMode.Create, FileAccess.Write))
                 {
                     fsResource.Write(buffer, 0, buffer.Length);
                 }

@@ -31,9 +31,7 @@ public class zenlanix_SystemConst
     {
         get
         {
-            string s = VersionCodeApp.Replace(".", string.Empty);
-            int a = int.Parse(s);
-            return a;
+            return int.Parse(VersionCodeApp.Replace(".", string.Empty));
         }
     }
     /// <summary>

@@ -98,11 +98,11 @@ namespace MsgPack
         {
             lock (_cache)
             {            
-                Type mh = null;
+                Type type = null;
 
-                if (_cache.TryGetValue(id, out mh))
+                if (_cache.TryGetValue(id, out type))
                 {
-                    return mh;
+                    return type;
                 }
             }
 
@@ -116,9 +116,9 @@ namespace MsgPack
         {
             lock (_cache)
             {
-                Type mh = null;
+                Type type = null;
 
-                if (_cache.TryGetValue(id, out mh))
+                if (_cache.TryGetValue(id, out type))
                     return true; // found
             }
 
