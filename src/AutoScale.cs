@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AutoScale : MonoBehaviour
 {
-    UnityEngine.Transform mTrans;
+    Transform mTrans;
     float lastscale = 1f;
     public float screenrate = 1.778f;
     public bool isBG = false;
@@ -36,7 +36,7 @@ public class AutoScale : MonoBehaviour
     /// </summary>
     void ScreenSizeChanged()
     {
-        screenrate = (float)Screen.width / (float)Screen.height;
+        screenrate = (float)Screen.width / Screen.height;
         if (screenrate > 1.778f) //1136 640是1.778  2048 1536是1.333 
         {
             float scale = screenrate / 1.7778f;

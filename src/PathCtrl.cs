@@ -66,12 +66,12 @@ public class PathCtrl : MonoBehaviour {
 			}
 			// The three markers are placed by fraction along the path, 0 at the first node and 1
 			// at the last.
-			Vector3[] arrray = itween.nodes.ToArray ();
+			Vector3[] nodes = itween.nodes.ToArray ();
 			if(Wpos1==null)
 				return;
-			Wpos1.position = iTween.PointOnPath (arrray, Wpos1rate);
-			Wpos2.position = iTween.PointOnPath (arrray, Wpos2rate);
-			Wpos3.position = iTween.PointOnPath (arrray, Wpos3rate);
+			Wpos1.position = iTween.PointOnPath (nodes, Wpos1rate);
+			Wpos2.position = iTween.PointOnPath (nodes, Wpos2rate);
+			Wpos3.position = iTween.PointOnPath (nodes, Wpos3rate);
 		}
 	}
 	public Vector3[] GetCurPath()

@@ -22,19 +22,19 @@ public class ReNameFolder : MonoBehaviour
 		string folderPath = "Assets/_Game/Source/UI/RankIcon/";
 		if (!Directory.Exists(folderPath))
 			return;
-		string[] mfs = Directory.GetFiles(folderPath);
-		Debug.Log(mfs.Length);
-		if (mfs.Length > 0)
-			Debug.Log(mfs[0]);
+		string[] files = Directory.GetFiles(folderPath);
+		Debug.Log(files.Length);
+		if (files.Length > 0)
+			Debug.Log(files[0]);
 		int size = 0;
-		for (int i = 0; i < mfs.Length; i++)
+		for (int i = 0; i < files.Length; i++)
         {
-			string k = mfs[i].Substring(mfs[i].Length - 3, 3);
-			if(k == "png")
+			string extension = files[i].Substring(files[i].Length - 3, 3);
+			if(extension == "png")
             {
-				int startPos = mfs[i].LastIndexOf("/");
-				int endPos = mfs[i].LastIndexOf(".");
-				startPos = int.Parse(mfs[i].Substring(startPos + 1, endPos - startPos - 1));
+				int startPos = files[i].LastIndexOf("/");
+				int endPos = files[i].LastIndexOf(".");
+				startPos = int.Parse(files[i].Substring(startPos + 1, endPos - startPos - 1));
 				size++;
             }
         }

@@ -35,21 +35,9 @@ public class ScenePlaneCtr : MonoBehaviour {
 		int index = Random.value<0.5f?0:1;
 		// One end takes a random x between MinPos and MaxPos, keeping MaxPos y and z; the other
 		// end does the same with MinPos y and z. A coin flip decides which end is the start.
-		float res1 = MaxPos.position.x-Random.Range(0,MaxPos.position.x-MinPos.position.x);
+		Vector3 max = new Vector3 (MaxPos.position.x-Random.Range(0,MaxPos.position.x-MinPos.position.x), MaxPos.position.y, MaxPos.position.z);
 
-		float res2 = MaxPos.position.y;
-
-		float res3 = MaxPos.position.z;
-
-		Vector3 max = new Vector3 (res1, res2, res3);
-
-		float res4 = MinPos.position.x+Random.Range(0,MaxPos.position.x-MinPos.position.x);
-
-		float res5 = MinPos.position.y;
-
-		float res6 = MinPos.position.z;
-
-		Vector3 min = new Vector3 (res4, res5, res6);
+		Vector3 min = new Vector3 (MinPos.position.x+Random.Range(0,MaxPos.position.x-MinPos.position.x), MinPos.position.y, MinPos.position.z);
 
 		if (index == 0) {
 		

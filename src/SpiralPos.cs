@@ -49,8 +49,8 @@ public class SpiralPos : MonoBehaviour {
 				int num2 = int.Parse(Tpos[j+1].name.Substring(Tpos[j+1].name.Length-3,3));
 				if (num1 > num2) {
 					tMiddle = Tpos[j+1];
-					(Tpos[j+1]) = (Tpos[j]);
-					(Tpos[j]) = tMiddle;
+					Tpos[j+1] = Tpos[j];
+					Tpos[j] = tMiddle;
 				} 
 			}
 		}
