@@ -228,7 +228,7 @@ public class SDKInterfaceDefault:U8SDKInterface
     }
     public override int getNetState()
     {
-        return 2;
+        return (int)NetState.Wifi;
     }
     public override void getReadState()
     {
