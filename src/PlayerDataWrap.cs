@@ -122,10 +122,9 @@ public class PlayerDataWrap
             // ToObject yields null when self is nil. obj stays null in that case, so the exception
             // handler can report the field name.
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // The cast must match the field's declared type exactly, since a wrong unbox cast
             // throws even between numeric types.
-            int num = (int)PlayerDataWrap.classType.GetField("ID").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ID").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -146,9 +145,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Account is a string field, so the value goes to Lua as a string, not a number.
-            string o = (string)PlayerDataWrap.classType.GetField("Account").GetValue(obj2);
+            string o = (string)PlayerDataWrap.classType.GetField("Account").GetValue(obj);
             ToLua.Push(L, o);
             result = 1;
         }
@@ -167,8 +165,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            string o = (string)PlayerDataWrap.classType.GetField("Name").GetValue(obj2);
+            string o = (string)PlayerDataWrap.classType.GetField("Name").GetValue(obj);
             ToLua.Push(L, o);
             result = 1;
         }
@@ -187,8 +184,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Sex").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Sex").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -207,8 +203,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("HeadId").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("HeadId").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -227,8 +222,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("LegionId").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("LegionId").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -247,10 +241,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Duties is read as short, not int. Unboxing needs the exact boxed type, so an (int)
             // cast here would throw InvalidCastException and reach Lua as an error.
-            short num = (short)PlayerDataWrap.classType.GetField("Duties").GetValue(obj2);
+            short num = (short)PlayerDataWrap.classType.GetField("Duties").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -269,8 +262,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Level").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Level").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -289,10 +281,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Exp and NeedExp are separate ints. Nothing here compares them or changes Level when
             // one passes the other.
-            int num = (int)PlayerDataWrap.classType.GetField("Exp").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Exp").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -311,8 +302,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("NeedExp").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("NeedExp").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -331,8 +321,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Rank").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Rank").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -351,8 +340,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Service").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Service").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -371,8 +359,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Gold").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Gold").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -391,8 +378,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Gem").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Gem").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -411,8 +397,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("Oil").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("Oil").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -431,8 +416,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("MaxOil").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("MaxOil").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -451,8 +435,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("CardNum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("CardNum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -471,8 +454,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("VipLevel").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("VipLevel").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -491,8 +473,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("FightSum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("FightSum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -511,8 +492,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("LevelProgress").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("LevelProgress").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -531,8 +511,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("SpStarCount").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("SpStarCount").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -551,8 +530,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("HaveGetGem").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("HaveGetGem").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -571,8 +549,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("CopyType").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("CopyType").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -591,8 +568,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("GoldCopyMax").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("GoldCopyMax").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -611,8 +587,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("GoldCopyNum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("GoldCopyNum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -631,8 +606,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("ServiceCopyMax").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ServiceCopyMax").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -651,8 +625,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("ServiceCopyNum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ServiceCopyNum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -671,8 +644,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("EquipCopyNum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("EquipCopyNum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -691,8 +663,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("EquipCopyMax").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("EquipCopyMax").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -711,8 +682,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("SumMony").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("SumMony").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -731,8 +701,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("ChatFreeNum").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ChatFreeNum").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -751,8 +720,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("ChatFreeNumMax").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ChatFreeNumMax").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -771,8 +739,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("ChatCost").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("ChatCost").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -791,8 +758,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("GuideIndex").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("GuideIndex").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -811,8 +777,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("GuideClickIndex").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("GuideClickIndex").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -831,9 +796,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // DesignIndex is a short field like Duties, so the unbox has to stay (short).
-            short num = (short)PlayerDataWrap.classType.GetField("DesignIndex").GetValue(obj2);
+            short num = (short)PlayerDataWrap.classType.GetField("DesignIndex").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -852,8 +816,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("FightTimes").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("FightTimes").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -872,10 +835,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Unlike the scalar fields around it, ChiefID holds an int array, so the cast must
             // stay int[].
-            int[] o = (int[])PlayerDataWrap.classType.GetField("ChiefID").GetValue(obj2);
+            int[] o = (int[])PlayerDataWrap.classType.GetField("ChiefID").GetValue(obj);
             ToLua.Push(L, o);
             result = 1;
         }
@@ -894,8 +856,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("OilBackTime").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("OilBackTime").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -914,8 +875,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            int num = (int)PlayerDataWrap.classType.GetField("OilFullTime").GetValue(obj2);
+            int num = (int)PlayerDataWrap.classType.GetField("OilFullTime").GetValue(obj);
             ToLua.Push(L, num);
             result = 1;
         }
@@ -934,10 +894,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // roleCreatTime is stored as text. OilBackTime and OilFullTime are ints, so this one
             // is read and written as a string instead.
-            string o = (string)PlayerDataWrap.classType.GetField("roleCreatTime").GetValue(obj2);
+            string o = (string)PlayerDataWrap.classType.GetField("roleCreatTime").GetValue(obj);
             ToLua.Push(L, o);
             result = 1;
         }
@@ -960,11 +919,10 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // luaL_checknumber raises a Lua error when argument 2 isn't a number. The double is
             // then truncated toward zero, so 3.9 stores 3 and -2.5 stores -2. Keep values within
             // the Int32 range.
-            PlayerDataWrap.classType.GetField("ID").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ID").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -983,10 +941,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // CheckString raises a Lua error if argument 2 can't be read as a string. Numbers are
             // not converted into the field here.
-            PlayerDataWrap.classType.GetField("Account").SetValue(obj2, ToLua.CheckString(L, 2));
+            PlayerDataWrap.classType.GetField("Account").SetValue(obj, ToLua.CheckString(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1004,9 +961,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Name is stored exactly as passed. There is no length or content check on this side.
-            PlayerDataWrap.classType.GetField("Name").SetValue(obj2, ToLua.CheckString(L, 2));
+            PlayerDataWrap.classType.GetField("Name").SetValue(obj, ToLua.CheckString(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1024,8 +980,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("Sex").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Sex").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1043,8 +998,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("HeadId").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("HeadId").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1062,8 +1016,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("LegionId").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("LegionId").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1081,11 +1034,10 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // The Lua number is narrowed to short before boxing because FieldInfo.SetValue never
             // converts between boxed numeric types. A boxed int would be rejected for this short
             // field. Keep values within -32768..32767.
-            PlayerDataWrap.classType.GetField("Duties").SetValue(obj2, (short)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Duties").SetValue(obj, (short)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1103,10 +1055,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Level is written as a bare int. Nothing here updates Exp, NeedExp or LevelProgress
             // along with it.
-            PlayerDataWrap.classType.GetField("Level").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Level").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1124,8 +1075,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("Exp").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Exp").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1143,8 +1093,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("NeedExp").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("NeedExp").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1162,8 +1111,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("Rank").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Rank").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1181,8 +1129,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("Service").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Service").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1200,10 +1147,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Gold takes any int, including negatives. A script passing 10.99 stores 10, because
             // the fraction is dropped, not rounded.
-            PlayerDataWrap.classType.GetField("Gold").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Gold").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1221,9 +1167,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Gem follows the same truncation rule as Gold, so 0.5 stores 0.
-            PlayerDataWrap.classType.GetField("Gem").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Gem").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1241,10 +1186,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Oil is stored without reference to MaxOil, OilBackTime or OilFullTime; each is set
             // on its own.
-            PlayerDataWrap.classType.GetField("Oil").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("Oil").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1262,8 +1206,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("MaxOil").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("MaxOil").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1281,8 +1224,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("CardNum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("CardNum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1300,8 +1242,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("VipLevel").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("VipLevel").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1319,8 +1260,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("FightSum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("FightSum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1338,8 +1278,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("LevelProgress").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("LevelProgress").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1357,8 +1296,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("SpStarCount").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("SpStarCount").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1376,8 +1314,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("HaveGetGem").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("HaveGetGem").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1395,10 +1332,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // CopyType is stored as whatever int the script passes. No set of allowed values is
             // checked here.
-            PlayerDataWrap.classType.GetField("CopyType").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("CopyType").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1416,10 +1352,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // Setting a Max field does not clamp its paired Num field. For example, lowering
             // GoldCopyMax to 2 leaves GoldCopyNum at 5 if it was 5.
-            PlayerDataWrap.classType.GetField("GoldCopyMax").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("GoldCopyMax").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1437,8 +1372,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("GoldCopyNum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("GoldCopyNum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1456,8 +1390,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("ServiceCopyMax").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ServiceCopyMax").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1475,8 +1408,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("ServiceCopyNum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ServiceCopyNum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1494,8 +1426,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("EquipCopyNum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("EquipCopyNum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1513,8 +1444,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("EquipCopyMax").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("EquipCopyMax").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1532,8 +1462,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("SumMony").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("SumMony").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1551,9 +1480,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // ChatFreeNum can go above ChatFreeNumMax or below zero through this setter.
-            PlayerDataWrap.classType.GetField("ChatFreeNum").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ChatFreeNum").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1571,8 +1499,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("ChatFreeNumMax").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ChatFreeNumMax").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1590,9 +1517,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // ChatCost is truncated like the other ints, so 2.7 stores 2.
-            PlayerDataWrap.classType.GetField("ChatCost").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("ChatCost").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1610,10 +1536,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // GuideIndex and GuideClickIndex are set independently, and neither setter changes the
             // other.
-            PlayerDataWrap.classType.GetField("GuideIndex").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("GuideIndex").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1631,8 +1556,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("GuideClickIndex").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("GuideClickIndex").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1650,10 +1574,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // The same short rule as Duties applies: values outside -32768..32767 don't fit this
             // field.
-            PlayerDataWrap.classType.GetField("DesignIndex").SetValue(obj2, (short)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("DesignIndex").SetValue(obj, (short)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1671,8 +1594,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("FightTimes").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("FightTimes").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1690,8 +1612,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("ChiefID").SetValue(obj2, ToLua.CheckNumberArray<int>(L, 2));
+            PlayerDataWrap.classType.GetField("ChiefID").SetValue(obj, ToLua.CheckNumberArray<int>(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1709,10 +1630,9 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // OilBackTime and OilFullTime are plain ints here. Their units and their relation to
             // Oil are not checked.
-            PlayerDataWrap.classType.GetField("OilBackTime").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("OilBackTime").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1730,8 +1650,7 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
-            PlayerDataWrap.classType.GetField("OilFullTime").SetValue(obj2, (int)LuaDLL.luaL_checknumber(L, 2));
+            PlayerDataWrap.classType.GetField("OilFullTime").SetValue(obj, (int)LuaDLL.luaL_checknumber(L, 2));
             result = 0;
         }
         catch (Exception e)
@@ -1749,9 +1668,8 @@ public class PlayerDataWrap
         try
         {
             obj = ToLua.ToObject(L, 1);
-            object obj2 = obj;
             // roleCreatTime accepts any string. Nothing here parses it or checks its format.
-            PlayerDataWrap.classType.GetField("roleCreatTime").SetValue(obj2, ToLua.CheckString(L, 2));
+            PlayerDataWrap.classType.GetField("roleCreatTime").SetValue(obj, ToLua.CheckString(L, 2));
             result = 0;
         }
         catch (Exception e)

@@ -94,7 +94,7 @@ public class SlotCtrlWrap
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
 			object obj = LuaInterface.ToLua.CheckObject(L, 1);
 			System.Reflection.MethodInfo method = SlotCtrlWrap.classType.GetMethod("InitData");
-			object obj2 = method.Invoke(obj, null);
+			method.Invoke(obj, null);
 			result = 0;
 		}
 		catch (Exception e)
@@ -119,7 +119,7 @@ public class SlotCtrlWrap
 			{
 				luaFunction
 			};
-			object obj2 = method.Invoke(obj, args);
+			method.Invoke(obj, args);
 			result = 0;
 		}
 		catch (Exception e)
@@ -153,23 +153,23 @@ public class SlotCtrlWrap
 				{
 					text
 				};
-				object obj2 = method.Invoke(obj, args);
+				method.Invoke(obj, args);
 				result = 0;
 			}
 			else if (num == 2 && luaTypes == LuaInterface.LuaTypes.LUA_TNUMBER)
 			{
-				object obj3 = LuaInterface.ToLua.CheckObject(L, 1);
+				object obj = LuaInterface.ToLua.CheckObject(L, 1);
 				// The cast truncates toward zero, so 2.9 starts spin 2 and -1.5 becomes -1.
 				int num2 = (int)LuaInterface.LuaDLL.lua_tonumber(L, 2);
-				System.Reflection.MethodInfo method2 = SlotCtrlWrap.classType.GetMethod("BeginMove", new Type[]
+				System.Reflection.MethodInfo method = SlotCtrlWrap.classType.GetMethod("BeginMove", new Type[]
 				{
 					typeof(int)
 				});
-				object[] args2 = new object[]
+				object[] args = new object[]
 				{
 					num2
 				};
-				object obj4 = method2.Invoke(obj3, args2);
+				method.Invoke(obj, args);
 				result = 0;
 			}
 			else
@@ -193,7 +193,7 @@ public class SlotCtrlWrap
 		{
 			object obj = LuaInterface.ToLua.CheckObject(L, 1);
 			System.Reflection.MethodInfo method = SlotCtrlWrap.classType.GetMethod("ReleaseUI");
-			object obj2 = method.Invoke(obj, null);
+			method.Invoke(obj, null);
 			result = 0;
 		}
 		catch (Exception e)
