@@ -85,9 +85,11 @@ public class SocketClient
                 }
             }
             Debugs.Log("\n serverIp:" + serverIp + " port:" + port + " ipType:" + ipType);
-            if (clientSocket != null)
-                clientSocket.Close();
+            // The old socket is replaced before it is closed, so its pending receive fails as a replaced socket.
+            Socket oldSocket = clientSocket;
             clientSocket = new Socket(ipType, SocketType.Stream, ProtocolType.Tcp);
+            if (oldSocket != null)
+                oldSocket.Close();
             IPEndPoint ipend_point = new IPEndPoint(IPAddress.Parse(serverIp), port);
             clientSocket.BeginConnect(ipend_point, new AsyncCallback(connectCallback), clientSocket);
         }

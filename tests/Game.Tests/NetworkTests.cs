@@ -251,6 +251,8 @@ public class NetworkTests
                 Assert.Equal(true, Next(events));
                 peer.Client.Close(0); // a reset, not an orderly end
                 Assert.Equal("closed", Next(events));
+                // Close goes on after its listener, on the receive thread; let it end before connecting again.
+                Thread.Sleep(100);
             }
 
             // Connecting again closes the socket it had, and only the new one counts.
